@@ -471,6 +471,9 @@ namespace Ensaios_WIFI
                         if (resultado.configuracao != null) System.IO.File.Delete(nome_encontrado);
                         
                         form.addResultadoGridview(resultado); //Adiciona resultado no DataGridView do form
+                        str_pkt = monta_linha_resultado(resultado, equip);
+                        salva_CSV(str_pkt);
+                        envia_SQL(str_pkt);
                         // With the default-location option checked, results without a
                         // configuration are exported as PDF to the default folder. Format "2"
                         // means PDF.
@@ -575,7 +578,7 @@ namespace Ensaios_WIFI
             NamedPipeServerStream pipeServer = new NamedPipeServerStream(mensagem,
                                                                          PipeDirection.In,
                                                                          1,
-                                                                         PipeTransmissionMode.Message);
+                                                                         PipeTransmissionMode.Byte);
             Process.Start(caminhoExecutavel, comando);
             form.debug("Abrindo programa: " + mensagem, 'd');
             Thread thread = new Thread(() => EscutarMensagem(pipeServer, mensagem));
@@ -731,6 +734,24 @@ namespace Ensaios_WIFI
                     form.debug(str, 'e');
                 }
             }
+        }
+
+        // Uma linha na ordem das colunas do CSV (Cresultado_CSV) e do INSERT (Cresultado_SQL);
+        // vazio onde o ensaio tem menos de cinco testes HP ou GB.
+        private string[] monta_linha_resultado(Resultado_Final resultado, string[] equip)
+        {
+            HGF_Resultado_HP[] hp = resultado.hgf_hp_busca_resultados();
+            HGF_Resultado_GB[] gb = resultado.hgf_gb_busca_resultados();
+            List<string> linha = new List<string> { dados_usuario[0], dados_usuario[1], equip[2] };
+            foreach (byte marcador in new byte[] { Marcador_Resultado_HGF.DATA, Marcador_Resultado_HGF.DESCRICAO, Marcador_Resultado_HGF.ID, Marcador_Resultado_HGF.RESULTADO_FINAL, Marcador_Resultado_HGF.TF_RESULTADO })
+                linha.Add(resultado.busca_valor_por_marcador_resultado(marcador));
+            for (int k = 0; k < 5; k++) linha.Add(gb != null && k < gb.Length ? gb[k].resultado : "");
+            for (int k = 0; k < 5; k++) linha.Add(hp != null && k < hp.Length ? hp[k].resultado : "");
+            foreach (byte marcador in new byte[] { Marcador_Resultado_HGF.TF_HABILITADO, Marcador_Resultado_HGF.TF_RESULTADO_V, Marcador_Resultado_HGF.TF_RESULTADO_I, Marcador_Resultado_HGF.TF_RESULTADO_PAP, Marcador_Resultado_HGF.TF_RESULTADO_PAT, Marcador_Resultado_HGF.TF_RESULTADO_FP })
+                linha.Add(resultado.busca_valor_por_marcador_resultado(marcador));
+            for (int k = 0; k < 5; k++) { linha.Add(gb != null && k < gb.Length ? gb[k].i : ""); linha.Add(gb != null && k < gb.Length ? gb[k].r : ""); }
+            for (int k = 0; k < 5; k++) { linha.Add(hp != null && k < hp.Length ? hp[k].v : ""); linha.Add(hp != null && k < hp.Length ? hp[k].i : ""); }
+            return linha.ConvertAll(valor => valor ?? "").ToArray();
         }
 
         private void salva_CSV(string[] str_pkt)

@@ -574,7 +574,7 @@ namespace ExportarResultados
                 gfx.DrawLine(penTabela, 100, offset, 100, offset + lineHeight);
                 gfx.DrawLine(penTabela, 445, offset, 445, offset + lineHeight);
                 gfx.DrawLine(penTabela, 545, offset, 545, offset + lineHeight);
-                valor = "Pot. ativa: " + resultado_completo.configuracao_TF.patmin + "W a " + resultado_completo.configuracao_TF.patmax + "W  Pot. aparente: " + resultado_completo.configuracao_TF.papmin + "VA a " + resultado_completo.configuracao_TF.patmax + "VA";
+                valor = "Pot. ativa: " + resultado_completo.configuracao_TF.patmin + "W a " + resultado_completo.configuracao_TF.patmax + "W  Pot. aparente: " + resultado_completo.configuracao_TF.papmin + "VA a " + resultado_completo.configuracao_TF.papmax + "VA";
                 gfx.DrawString(valor, fontTexto, XBrushes.Black, new XRect(104, offset, 495, lineHeight), XStringFormats.TopLeft);
                 offset += lineHeight;
 
