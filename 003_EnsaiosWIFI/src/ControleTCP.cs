@@ -579,7 +579,7 @@ namespace Ensaios_WIFI
                                                                          PipeDirection.In,
                                                                          1,
                                                                          PipeTransmissionMode.Byte);
-            Process.Start(caminhoExecutavel, comando);
+            Process.Start(Path.GetFullPath(caminhoExecutavel), comando);
             form.debug("Abrindo programa: " + mensagem, 'd');
             Thread thread = new Thread(() => EscutarMensagem(pipeServer, mensagem));
             thread.IsBackground = true;

@@ -14,7 +14,7 @@ namespace ExportarResultados
         // Os logos são desenhados só quando o arquivo existe (ResultadoPDF).
         public static string imagemLOGO_220x100 = "..\\Sistema\\Imagens\\logo_220x100.png";
         public static string imagemLOGO_88x40 = "..\\Sistema\\Imagens\\logo_88x40.png";
-        public static string diretorioLog = "..\\Sistema\\Logs\\ExportarResultados";
+        public static string arquivoLog = "..\\Sistema\\Logs\\ExportarResultados\\log.txt";
 
         /// <summary>
         /// Iniciado pelo Ensaios_WIFI (ControleTCP.salvar_pdf) com um argumento "PDF;<resultado
@@ -26,8 +26,7 @@ namespace ExportarResultados
         {
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-US");
             CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture;
-            Directory.CreateDirectory(diretorioLog);
-            ILogger logger = new LoggerConfiguration().MinimumLevel.Debug().WriteTo.File(diretorioLog + "\\log.txt").CreateLogger();
+            ILogger logger = new LoggerConfiguration().MinimumLevel.Debug().WriteTo.File(arquivoLog).CreateLogger();
             GlobalFontSettings.FontResolver = new ResolvedorFontes();
 
             string[] comando = args.Length == 1 ? args[0].Split(';') : new string[0];
@@ -53,7 +52,7 @@ namespace ExportarResultados
                 if (gravado != null) logger.Information("PDF gravado: " + gravado);
             }
 
-            string nome = Path.GetFileNameWithoutExtension(comando[2].Replace('\\', Path.DirectorySeparatorChar));
+            string nome = Path.GetFileNameWithoutExtension(comando[2]);
             try
             {
                 using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", "ExportarResultados" + nome, PipeDirection.Out))
