@@ -19,7 +19,7 @@ namespace APP_configuracoes
         public Form1()
         {
             InitializeComponent();
-            Directory.CreateDirectory("..\\Sistema\\Logs\\APP_configuracoes");
+            Directory.CreateDirectory(Path.GetDirectoryName(Program.arquivoLog));
         }
 
         public void debug(string msg, char tipo)

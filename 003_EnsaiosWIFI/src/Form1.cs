@@ -36,7 +36,7 @@ namespace Ensaios_WIFI
             Program.diretorio_config_ensaio_temporario = Program.diretorio_config + "Temp";
             Program.diretorio_resultados_de_ensaios = Program.diretorio_config + "Resultados";
             Program.diretorio_resultados_PDF = Program.diretorio_config + "PDF";
-            Directory.CreateDirectory(Program.diretorio_config + "Logs\\Ensaios_WIFI");
+            Directory.CreateDirectory(Path.GetDirectoryName(Program.arquivoLog));
             Directory.CreateDirectory(Program.diretorio_config_ensaio_temporario);
             Directory.CreateDirectory(Program.diretorio_resultados_de_ensaios);
             Directory.CreateDirectory(Program.diretorio_resultados_PDF);
