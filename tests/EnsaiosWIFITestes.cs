@@ -97,12 +97,12 @@ namespace Testes
         }
 
         // Um ensaio do testador: a configuração recebida volta como resultado com a mesma descrição.
-        byte[] Responde_configuracao(string hp_tensao)
+        byte[] Responde_configuracao(string hp_tensao, string veredito = "APROVADO")
         {
             byte[] configuracao = servidor.testador.RecebeFuncao(6);
             string[] pares = Encoding.UTF8.GetString(configuracao, 3, configuracao.Length - 7).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             string descricao = pares.First(p => p[0] == CONFIG_HGF.descricao).Substring(1);
-            servidor.testador.Envia(TestadorTeste.Pacote(3, TestadorTeste.Campos(1, (byte)'8', 2, "HGF-T1", 3, "13/12/2026 10:00:00", 4, "APROVADO", 5, descricao,
+            servidor.testador.Envia(TestadorTeste.Pacote(3, TestadorTeste.Campos(1, (byte)'8', 2, "HGF-T1", 3, "13/12/2026 10:00:00", 4, veredito, 5, descricao,
                 7, "1", 8, "1", 9, "1_APROVADO", 11, hp_tensao, 12, "1_0.0005", 14, "2", 15, "1", 16, "1_APROVADO", 17, "1_25", 18, "1_0.05", 19, "0")));
             Assert.Equal(3, servidor.testador.RecebeFuncao(3)[2]);
             return configuracao;
@@ -128,6 +128,7 @@ namespace Testes
             Assert.Equal("HGF148-0001", resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_DIGITADO));
             Assert.Equal("Maria", resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.NOME_OPERADOR));
             Assert.True(Ambiente.Espera(() => Ui.Executa(() => Ambiente.Campo<DataGridView>(servidor.form, "dataGridViewResultados").Rows[0].Cells[2].Value as string == "HGF148-0001")));
+            Assert.Equal("APROVADO " + System.Drawing.Color.Green, Ui.Executa(() => Veredito_na_lista()));
 
             string csv = Ambiente.Arquivo("resultados.csv");
             Assert.True(Ambiente.Espera(() => File.Exists(csv) && File.ReadAllLines(csv).Last().StartsWith("Maria;007;HGF-T1;")));
@@ -144,9 +145,17 @@ namespace Testes
                 Ambiente.Campo<TextBox>(servidor.form, "textBoxCodigo").Text = "HGF148-0001";
                 Ambiente.Campo<Button>(servidor.form, "buttonIniciar").PerformClick();
             });
-            Responde_configuracao("1_1600");
+            Responde_configuracao("1_1600", "REPROVADO");
             Assert.True(Ambiente.Espera(() => File.Exists(Ambiente.Arquivo("Resultados/HGF148-0001(1).json"))));
             Assert.Contains("1_1500", File.ReadAllText(arquivo));
+            Assert.True(Ambiente.Espera(() => Ui.Executa(() => Veredito_na_lista() == "REPROVADO " + System.Drawing.Color.Red)));
+        }
+
+        // A coluna "Ensaio" do testador: o veredito do último resultado e a sua cor.
+        string Veredito_na_lista()
+        {
+            ListViewItem.ListViewSubItem ensaio = servidor.Lista().Items[0].SubItems[INFO_EQUIP.ENSAIO];
+            return ensaio.Text + " " + ensaio.ForeColor;
         }
 
         [Fact]

@@ -414,6 +414,8 @@ namespace Ensaios_WIFI
                             tamanho_ultimo_pacote_enviado = pkt.Length;
                         }
                         else { form.debug("Resultado de ensaio não reconhecido", 'd'); break; }
+                        equip[INFO_EQUIP.ENSAIO] = resultado.busca_valor_por_marcador_resultado(Marcador_Resultado_HGF.RESULTADO_FINAL);
+                        atualiza_equipamento_listview(equip);
                         string descricao = resultado.busca_valor_por_marcador_resultado(5);
                         if (!String.IsNullOrEmpty(descricao))
                         {
