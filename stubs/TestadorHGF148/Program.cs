@@ -4,6 +4,8 @@
 // recebe a configuração de ensaio (função 6) e devolve um resultado (função 3) calculado com
 // medições fixas (uma medição HP para todos os testes HP, uma GB para todos os testes GB, uma TF),
 // pede reenvio (função 12) quando o CRC falha e reenvia o último pacote quando o servidor pede.
+// Cada linha digitada na entrada padrão é um ensaio iniciado no próprio testador: a última
+// configuração recebida roda de novo e o resultado vai com a linha como descrição.
 // Reconecta sozinho se a conexão cair; roda até ser encerrado.
 //
 // Linha de comando:
@@ -36,6 +38,7 @@ namespace TestadorHGF148
         static NetworkStream fluxo;
         static byte[] ultimo_pacote;
         static volatile bool info_enviada;
+        static volatile Dictionary<byte, List<string>> ultima_configuracao;
 
         static int Main(string[] args)
         {
@@ -51,6 +54,7 @@ namespace TestadorHGF148
                 $"TF {fmt(tf_v)} V / {fmt(tf_i)} A / {fmt(tf_pap)} VA / {fmt(tf_pat)} W / FP {fmt(tf_fp)}, heartbeat {heartbeat_s} s");
 
             new Thread(laco_heartbeat) { IsBackground = true }.Start();
+            new Thread(laco_entrada) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient c = conecta(ip, porta);
@@ -170,7 +174,10 @@ namespace TestadorHGF148
                     if (envia_pacote(monta_pacote(2, carga), $"Informações enviadas: {identificacao};HGF148")) info_enviada = true;
                     break;
                 case 3: log("Recebido: servidor confirmou o resultado (função 3)"); break;
-                case 6: envia_resultado(le_configuracao(pkt)); break;
+                case 6:
+                    ultima_configuracao = le_configuracao(pkt);
+                    envia_resultado(ultima_configuracao, valor_cfg(ultima_configuracao, 16, 0, ""));
+                    break;
                 case 12:
                     byte[] ultimo;
                     lock (trava_envio) ultimo = ultimo_pacote;
@@ -217,7 +224,19 @@ namespace TestadorHGF148
             return int.TryParse(valor_cfg(cfg, marcador, 0, "0"), NumberStyles.Integer, INV, out int v) && v > 0 ? v : 0;
         }
 
-        static void envia_resultado(Dictionary<byte, List<string>> cfg)
+        // Ensaio iniciado no testador: a linha digitada é a descrição do resultado.
+        static void laco_entrada()
+        {
+            string linha;
+            while ((linha = Console.ReadLine()) != null)
+            {
+                if (linha.Trim() == "") log("Linha vazia: nenhum ensaio iniciado");
+                else if (ultima_configuracao == null) log($"Nenhuma configuração recebida ainda: ensaio '{linha}' não iniciado");
+                else envia_resultado(ultima_configuracao, linha);
+            }
+        }
+
+        static void envia_resultado(Dictionary<byte, List<string>> cfg, string descricao)
         {
             var campos = new List<KeyValuePair<byte, byte[]>>();
             bool aprovado = true;
@@ -229,7 +248,7 @@ namespace TestadorHGF148
             add(2, identificacao);
             add(3, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", INV));
             int indice_final = campos.Count;
-            add(5, valor_cfg(cfg, 16, 0, ""));
+            add(5, descricao);
             add(6, valor_cfg(cfg, 15, 0, ""));
             add(7, valor_cfg(cfg, 3, 0, "0"));
             add(8, n_hp.ToString(INV));
