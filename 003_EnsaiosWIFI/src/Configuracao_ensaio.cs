@@ -15,8 +15,7 @@ namespace Ensaios_WIFI
         // retorna o valor do marcador nos dados gerais, "" quando não existe
         public string busca_valor_por_marcador_dados_gerais(byte marcador)
         {
-            List<string> valores = busca_valores(dados_gerais, marcador);
-            return valores.Count > 0 ? valores[0] : "";
+            return busca_valor(dados_gerais, marcador);
         }
 
         public void altera_valor_dados_gerais(byte marcador, string valor)

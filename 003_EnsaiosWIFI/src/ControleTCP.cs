@@ -742,17 +742,17 @@ namespace Ensaios_WIFI
         // vazio onde o ensaio tem menos de cinco testes HP ou GB.
         private string[] monta_linha_resultado(Resultado_Final resultado, string[] equip)
         {
-            HGF_Resultado_HP[] hp = resultado.hgf_hp_busca_resultados();
-            HGF_Resultado_GB[] gb = resultado.hgf_gb_busca_resultados();
+            HGF_Resultado_HP[] hp = resultado.hgf_hp_busca_resultados() ?? new HGF_Resultado_HP[0];
+            HGF_Resultado_GB[] gb = resultado.hgf_gb_busca_resultados() ?? new HGF_Resultado_GB[0];
             List<string> linha = new List<string> { dados_usuario[0], dados_usuario[1], equip[2] };
             foreach (byte marcador in new byte[] { Marcador_Resultado_HGF.DATA, Marcador_Resultado_HGF.DESCRICAO, Marcador_Resultado_HGF.ID, Marcador_Resultado_HGF.RESULTADO_FINAL, Marcador_Resultado_HGF.TF_RESULTADO })
                 linha.Add(resultado.busca_valor_por_marcador_resultado(marcador));
-            for (int k = 0; k < 5; k++) linha.Add(gb != null && k < gb.Length ? gb[k].resultado : "");
-            for (int k = 0; k < 5; k++) linha.Add(hp != null && k < hp.Length ? hp[k].resultado : "");
+            for (int k = 0; k < 5; k++) linha.Add(k < gb.Length ? gb[k].resultado : "");
+            for (int k = 0; k < 5; k++) linha.Add(k < hp.Length ? hp[k].resultado : "");
             foreach (byte marcador in new byte[] { Marcador_Resultado_HGF.TF_HABILITADO, Marcador_Resultado_HGF.TF_RESULTADO_V, Marcador_Resultado_HGF.TF_RESULTADO_I, Marcador_Resultado_HGF.TF_RESULTADO_PAP, Marcador_Resultado_HGF.TF_RESULTADO_PAT, Marcador_Resultado_HGF.TF_RESULTADO_FP })
                 linha.Add(resultado.busca_valor_por_marcador_resultado(marcador));
-            for (int k = 0; k < 5; k++) { linha.Add(gb != null && k < gb.Length ? gb[k].i : ""); linha.Add(gb != null && k < gb.Length ? gb[k].r : ""); }
-            for (int k = 0; k < 5; k++) { linha.Add(hp != null && k < hp.Length ? hp[k].v : ""); linha.Add(hp != null && k < hp.Length ? hp[k].i : ""); }
+            for (int k = 0; k < 5; k++) { linha.Add(k < gb.Length ? gb[k].i : ""); linha.Add(k < gb.Length ? gb[k].r : ""); }
+            for (int k = 0; k < 5; k++) { linha.Add(k < hp.Length ? hp[k].v : ""); linha.Add(k < hp.Length ? hp[k].i : ""); }
             return linha.ConvertAll(valor => valor ?? "").ToArray();
         }
 
