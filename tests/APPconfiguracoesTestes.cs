@@ -80,9 +80,17 @@ namespace Testes
                 Ambiente.Campo<TextBox>(editor, "tbInfo").Text = "turno B";
                 Ambiente.Campo<TextBox>(editor, "tbSenha").Text = "pad123";
                 Ambiente.Campo<Button>(editor, "btIncluir").PerformClick();
-                editor.Close();
-                form.Close();
             });
+            // o código de outro usuário não é aceito numa edição
+            Seleciona_e_clica(editor, "P01", "MouseBtDirLisview_Editar");
+            Ui.Executa(() =>
+            {
+                Ambiente.Campo<TextBox>(editor, "tbCodigo").Text = "S01";
+                Ambiente.Campo<TextBox>(editor, "tbSenha").Text = "outra";
+                Ambiente.Campo<Button>(editor, "btIncluir").PerformClick();
+            });
+            Assert.Equal("Código de usuário já existe", Ui.UltimaMensagem());
+            Ui.Executa(() => { editor.Close(); form.Close(); });
 
             XElement incluido = XDocument.Load(Ambiente.Arquivo("Usuarios.xml")).Root.Elements("Usuario").Single(u => (string)u.Attribute("id") == "P01");
             Assert.Equal("Padrao", (string)incluido.Element("Acesso"));
@@ -94,7 +102,7 @@ namespace Testes
         [Fact]
         public void Supervisor_nao_edita_nem_exclui_supervisor_e_padrao_so_ve_a_lista()
         {
-            Usuarios("S01", "Supervisor", "S02", "Supervisor", "P01", "Padrao", "P02", "Padrao");
+            Usuarios("S01", "Supervisor", "S02", "Supervisor", "A01", "Administrador", "P01", "Padrao", "P02", "Padrao");
             APP.Form1 supervisor = Login("S01", "senhaS01");
             Assert.Equal("Supervisor", supervisor.usuario.acesso);
             EditorUsuario editor = Editor(supervisor);
@@ -103,10 +111,12 @@ namespace Testes
             Seleciona_e_clica(editor, "S02", "MouseBtDirLisview_Editar");
             Assert.StartsWith("Sem acesso para editar um 'Supervisor'", Ui.UltimaMensagem());
             Assert.Equal("Incluir", Ui.Executa(() => Ambiente.Campo<Button>(editor, "btIncluir").Text));
+            Seleciona_e_clica(editor, "A01", "MouseBtDirLisview_Editar");
+            Assert.StartsWith("Sem acesso para editar um 'Administrador'", Ui.UltimaMensagem());
             Seleciona_e_clica(editor, "S02", "MouseBtDirLisview_Excluir");
             Assert.StartsWith("Sem acesso para excluir um 'Supervisor'", Ui.UltimaMensagem());
             Seleciona_e_clica(editor, "P01", "MouseBtDirLisview_Excluir");
-            Assert.Equal(new[] { "S01", "S02", "P02" }, XDocument.Load(Ambiente.Arquivo("Usuarios.xml")).Root.Elements("Usuario").Select(u => (string)u.Attribute("id")).ToArray());
+            Assert.Equal(new[] { "S01", "S02", "A01", "P02" }, XDocument.Load(Ambiente.Arquivo("Usuarios.xml")).Root.Elements("Usuario").Select(u => (string)u.Attribute("id")).ToArray());
             Ui.Executa(() => { editor.Close(); supervisor.Close(); });
 
             APP.Form1 padrao = Login("P02", "senhaP02");

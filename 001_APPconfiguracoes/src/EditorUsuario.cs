@@ -27,7 +27,9 @@ namespace APP_configuracoes
         private void EditorUsuario_Shown(object sender, EventArgs e)
         {
             configurarAcessoForm();
-            carregarUsuarios();
+            if (!carregarUsuarios())
+                MessageBox.Show("Erro ao ler arquivo de usuários",
+                                "Info", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             // Usar char ' ' se estiver visualizando a senha, char '*' se não estiver visualizando a senha
             tbSenha.UseSystemPasswordChar = !checkBoxVisualizarSenha.Checked;
@@ -56,8 +58,8 @@ namespace APP_configuracoes
         }
 
         /// <summary>
-        /// Returns false only when reading or parsing throws. The error goes to the debug log, and
-        /// rows added before the failure stay in the list.
+        /// Returns false only when reading or parsing throws. The error goes to the debug log, the
+        /// caller shows a message, and rows added before the failure stay in the list.
         /// </summary>
         private bool carregarUsuarios()
         {
@@ -274,11 +276,20 @@ namespace APP_configuracoes
 
         /// <summary>
         /// Finds the user by the code the row had when editing began, so the code itself can
-        /// change. Every field is overwritten, and a Senha element must already exist.
+        /// change, but not to a code another user already has. Every field is overwritten, and a
+        /// Senha element must already exist.
         /// </summary>
         private bool EditarUsuario(string codigoAtual, string novoCodigo, string novoNome, string novaInformacao, string novaSenha, string novoAcesso)
         {
             XDocument xmlDocument = XDocument.Load(Program.arquivoUsuarios);
+
+            // Sair da função se o novo código já é de outro usuário
+            if (novoCodigo != codigoAtual && xmlDocument.Root.Elements("Usuario").Any(u => (string)u.Attribute("id") == novoCodigo))
+            {
+                MessageBox.Show("Código de usuário já existe",
+                                "Info", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
 
             // Procurar pelo usuário com o código fornecido
             XElement usuarioNode = xmlDocument.Root.Elements("Usuario")
@@ -321,10 +332,11 @@ namespace APP_configuracoes
                 itemToEdit = listViewUsuarios.SelectedItems[0];
 
                 //Se o usuario logado for "Supervisor"
-                // E o usuario que vai ser alterado é um "Supervisor" gerar erro
-                if (form1.usuario.acesso == "Supervisor" && itemToEdit.SubItems[1].Text == "Supervisor")
+                // E o usuario que vai ser alterado é um "Supervisor" ou "Administrador" gerar erro
+                string acessoItem = itemToEdit.SubItems[1].Text;
+                if (form1.usuario.acesso == "Supervisor" && (acessoItem == "Supervisor" || acessoItem == "Administrador"))
                 {
-                    string erro = "Sem acesso para editar um 'Supervisor'\r\n";
+                    string erro = "Sem acesso para editar um '" + acessoItem + "'\r\n";
                         erro += "Somente um 'Administrador' pode alterar ou incluir um 'Supervisor'";
 
                     MessageBox.Show(erro,
