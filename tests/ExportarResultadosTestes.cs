@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
@@ -24,7 +25,8 @@ namespace Testes
                 resultado.configuracao = new Configuracao_ensaio();
                 resultado.configuracao.altera_valor_dados_gerais(CONFIG_DADOS_GERAIS.NOME_OPERADOR, "Maria");
                 resultado.configuracao.altera_valor_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_DIGITADO, "HGF148-0001");
-                foreach (var par in new[] { (9, "2"), (11, "1000"), (12, "2000"), (14, "0.005"), (6, "3"), (7, "25"), (8, "0.1"), (17, "3"), (19, "200"), (20, "240") })
+                foreach (var par in new[] { (9, "2"), (11, "1000"), (12, "2000"), (14, "0.005"), (6, "3"), (7, "25"), (8, "0.1"), (17, "3"), (19, "200"), (20, "240"),
+                    (23, "100"), (24, "500"), (25, "80"), (26, "450") })
                     resultado.configuracao.configuracao.Add(new Cmarcador_e_valor((byte)par.Item1, par.Item2));
             }
             string arquivo = Ambiente.Arquivo("Resultados/" + nome + ".json");
@@ -68,6 +70,15 @@ namespace Testes
             Assert.Equal(0, saida);
             Assert.Equal("ExportarResultadospdf_config", pipe);
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Assert.Contains("Pot. ativa: 80W a 450W Pot. aparente: 100VA a 500VA", Texto(pdf));
+        }
+
+        static string Texto(string pdf)
+        {
+            Process texto = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string conteudo = texto.StandardOutput.ReadToEnd();
+            texto.WaitForExit();
+            return conteudo;
         }
 
         [Fact]
@@ -77,12 +88,17 @@ namespace Testes
             string pdf = Ambiente.Arquivo("PDF/pdf_ordem.pdf");
             Assert.Equal(0, Exporta(json, pdf).saida);
 
-            Process texto = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            string conteudo = texto.StandardOutput.ReadToEnd();
-            texto.WaitForExit();
+            string conteudo = Texto(pdf);
             int tf = conteudo.IndexOf("Teste funcional"), hp = conteudo.IndexOf("Tensão suportável"), gb = conteudo.IndexOf("Continuidade de aterramento");
             Assert.True(tf >= 0 && tf < hp && hp < gb, conteudo);
             Assert.Contains("REP CORRENTE", conteudo);
+
+            // sem configuração, medidas que passam da primeira página: a segunda repete a identificação
+            List<object> campos = new List<object> { 1, (byte)'8', 3, "13/12/2026 10:00:00", 4, "APROVADO", 5, "PAINEL-40", 7, "1", 8, "40" };
+            for (int k = 1; k <= 40; k++) campos.AddRange(new object[] { 9, k + "_APROVADO", 11, k + "_1500", 12, k + "_0.0005" });
+            pdf = Ambiente.Arquivo("PDF/PAINEL-40.pdf");
+            Assert.Equal(0, Exporta(Resultado("PAINEL-40", false, campos.ToArray()), pdf).saida);
+            Assert.Equal(3, Texto(pdf).Split(new[] { "PAINEL-40" }, StringSplitOptions.None).Length);
         }
 
         [Fact]

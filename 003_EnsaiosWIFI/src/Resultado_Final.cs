@@ -107,12 +107,13 @@ namespace Ensaios_WIFI
         }
 
         /// <summary>
-        /// Requires a parsed result: a null list throws here. For markers 8="2", 15="1" and 19="1"
-        /// it returns " 2 HP; 1 GB; TF;". TF is left out when marker 19 is "0".
+        /// Empty when nothing was parsed. For markers 8="2", 15="1" and 19="1" it returns
+        /// " 2 HP; 1 GB; TF;". TF is left out when marker 19 is "0".
         /// </summary>
         public String busca_tipos_ensaios_realizados()
         {
             String str = "";
+            if (resultado == null) return str;
 
             for (int i = 0; i < resultado.Count; i++)
             {
@@ -128,11 +129,12 @@ namespace Ensaios_WIFI
 
         /// <summary>
         /// Joins the values of markers 9, 16 and 20 in packet order, each followed by ';'. Like the
-        /// method above, it throws when nothing was parsed.
+        /// method above, it is empty when nothing was parsed.
         /// </summary>
         public String busca_testes_reprovados()
         {
             String str = "";
+            if (resultado == null) return str;
 
             for (int i = 0; i < resultado.Count; i++)
             {

@@ -634,7 +634,7 @@ namespace ExportarResultados
             gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
             gfx.DrawString("Identificação", fontTextoBold, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-            gfx.DrawString(resultado.configuracao.busca_valor_por_marcador_dados_gerais(3), fontTexto, XBrushes.Black, new XRect(120 + 4, offset + 2, 171, 20), XStringFormats.TopLeft);
+            gfx.DrawString(resultado.configuracao != null ? resultado.configuracao.busca_valor_por_marcador_dados_gerais(3) : resultado.busca_valor_por_marcador(5), fontTexto, XBrushes.Black, new XRect(120 + 4, offset + 2, 171, 20), XStringFormats.TopLeft);
             offset += 20;
 
             gfx.DrawLine(penTabela, 50, offset, 430, offset);

@@ -100,11 +100,13 @@ namespace ExportarResultados
         }
         /// <summary>
         /// Builds a summary such as " 3 HP; 2 GB; TF;"; TF appears only when its enabled value is
-        /// not "0". Throws if resultado is null.
+        /// not "0". Empty when resultado is null.
         /// </summary>
         public string busca_tipos_ensaios_realizados()
         {
             string s = "";
+            if (resultado == null)
+                return s;
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null)
@@ -125,6 +127,8 @@ namespace ExportarResultados
         public string busca_testes_reprovados()
         {
             string s = "";
+            if (resultado == null)
+                return s;
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null)
@@ -304,10 +308,12 @@ namespace ExportarResultados
             return resultado_tf;
         }
         /// <summary>
-        /// Throws if resultado is null, unlike busca_valor_por_marcador.
+        /// Empty when resultado is null, like busca_valor_por_marcador.
         /// </summary>
         public string hgf_descricao()
         {
+            if (resultado == null)
+                return "";
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null)
