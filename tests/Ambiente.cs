@@ -112,9 +112,11 @@ namespace Testes
         TcpClient cliente;
         NetworkStream stream;
 
-        public TestadorTeste(int porta)
+        // local: outro endereço de loopback, para o servidor ver outro testador (ele fecha a conexão
+        // anterior do mesmo IP)
+        public TestadorTeste(int porta, string local = null)
         {
-            cliente = new TcpClient();
+            cliente = local == null ? new TcpClient() : new TcpClient(new IPEndPoint(IPAddress.Parse(local), 0));
             cliente.Connect(IPAddress.Loopback, porta);
             stream = cliente.GetStream();
             stream.ReadTimeout = 15000;

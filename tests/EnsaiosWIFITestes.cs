@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Ensaios_WIFI;
 using Xunit;
@@ -19,12 +20,13 @@ namespace Testes
     {
         public Form1 form;
         public TestadorTeste testador;
+        public int porta;
 
         public ServidorFixture()
         {
             TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
             livre.Start();
-            int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
+            porta = ((IPEndPoint)livre.LocalEndpoint).Port;
             livre.Stop();
             Ambiente.Arquivo("config_software.config", "<Configuracao><Servidor_IP>127.0.0.1</Servidor_IP><Servidor_Porta>" + porta +
                 "</Servidor_Porta><CSV_Ativo>S</CSV_Ativo><CSV_Endereco>" + Ambiente.sistema + "</CSV_Endereco><CSV_Nome>resultados</CSV_Nome></Configuracao>");
@@ -76,6 +78,24 @@ namespace Testes
             pacote[3] ^= 0xFF;
             servidor.testador.Envia(pacote);
             Assert.Equal(12, servidor.testador.RecebeFuncao(12)[2]);
+        }
+
+        [Fact]
+        public void Pedido_de_reenvio_repete_o_ultimo_pacote_enviado_ao_mesmo_testador()
+        {
+            using (TestadorTeste outro = new TestadorTeste(servidor.porta, "127.0.0.2"))
+            {
+                outro.Envia(TestadorTeste.Pacote(1, new byte[0]));
+                Assert.Equal(2, outro.Recebe()[2]);
+                byte[] pacote = TestadorTeste.Pacote(1, new byte[0]);
+                pacote[3] ^= 0xFF;
+                servidor.testador.Envia(pacote);
+                servidor.testador.RecebeFuncao(12);
+                outro.Envia(TestadorTeste.Pacote(12, new byte[0]));
+                Assert.Equal(2, outro.Recebe()[2]);
+            }
+            // o testador que saiu sai da lista: o pedido de informação seguinte falha na conexão fechada
+            Assert.True(Ambiente.Espera(() => Ui.Executa(() => servidor.Lista().Items.Count == 1), 20000));
         }
 
         [Fact]
@@ -149,6 +169,28 @@ namespace Testes
             Assert.True(Ambiente.Espera(() => File.Exists(Ambiente.Arquivo("Resultados/HGF148-0001(1).json"))));
             Assert.Contains("1_1500", File.ReadAllText(arquivo));
             Assert.True(Ambiente.Espera(() => Ui.Executa(() => Veredito_na_lista() == "REPROVADO " + System.Drawing.Color.Red)));
+        }
+
+        [Fact]
+        public void Detalhe_do_resultado_colore_cada_medida_do_TF_pelos_limites_da_configuracao()
+        {
+            Ambiente.Arquivo("Temp/GER_fp.json", "{\"dados_gerais\":[{\"Marcador\":3,\"Valor\":\"PAINEL-FP\"}],\"configuracao\":[{\"Marcador\":17,\"Valor\":\"1\"}," +
+                "{\"Marcador\":19,\"Valor\":\"200\"},{\"Marcador\":20,\"Valor\":\"240\"},{\"Marcador\":27,\"Valor\":\"0.8\"},{\"Marcador\":28,\"Valor\":\"1\"}]}");
+            servidor.testador.Envia(TestadorTeste.Pacote(3, TestadorTeste.Campos(1, (byte)'8', 4, "REPROVADO", 5, "GER_fp", 19, "1", 20, "REP-VMAX", 21, "260", 25, "0.9")));
+            servidor.testador.RecebeFuncao(3);
+            DataGridView grid = Ambiente.Campo<DataGridView>(servidor.form, "dataGridViewResultados");
+            Assert.True(Ambiente.Espera(() => Ui.Executa(() => grid.Rows.Count > 0 && grid.Rows[0].Cells[2].Value as string == "PAINEL-FP")));
+
+            Ui.Executa(() => servidor.form.GetType().GetMethod("dataGridViewResultados_CellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(servidor.form, new object[] { grid, new DataGridViewCellEventArgs(0, 0) }));
+            GrupoApresentacaoHGF148_TF tf = null;
+            Assert.True(Ambiente.Espera(() => (tf = Ui.Executa(() => Application.OpenForms.OfType<FormApresentaResultado>().SelectMany(f => Ambiente.Campo<Panel>(f, "panel").Controls.OfType<GrupoApresentacaoHGF148_TF>()).FirstOrDefault())) != null));
+            Ui.Executa(() =>
+            {
+                Assert.Equal(System.Drawing.Color.Red, Ambiente.Campo<RichTextBox>(tf, "richTextBoxVRESULTADO").ForeColor);
+                Assert.Equal(System.Drawing.Color.Green, Ambiente.Campo<RichTextBox>(tf, "richTextBoxFPRESULTADO").ForeColor);
+                tf.FindForm().Close();
+            });
         }
 
         // A coluna "Ensaio" do testador: o veredito do último resultado e a sua cor.
@@ -263,6 +305,10 @@ namespace Testes
 
             wifi.extrair_resultado(TestadorTeste.Recebido(3, new byte[0]));
             Assert.Null(wifi.resultado);
+            Assert.Equal("", wifi.busca_testes_reprovados());
+            exportar.extrair_resultado(TestadorTeste.Recebido(3, new byte[0]));
+            Assert.Equal("", exportar.busca_testes_reprovados());
+            Assert.Equal("", exportar.hgf_busca_resultado_completo().descricao);
         }
 
         [Fact]
@@ -294,6 +340,17 @@ namespace Testes
                 configuracao.CSV_Endereco = endereco;
                 configuracao.CSV_Nome = nome;
             }
+
+            // autenticação do Windows: o servidor na porta SQL (não há SQL Server aqui; a conexão falha depois)
+            TcpListener sql = new TcpListener(IPAddress.Loopback, 0);
+            sql.Start();
+            configuracao.SQL_Servior = "127.0.0.1";
+            configuracao.SQL_Porta = ((IPEndPoint)sql.LocalEndpoint).Port.ToString();
+            Task<bool> conexao = Task.Run(() => new Cresultado_SQL(servidor.form).conectar_usuario_windows());
+            Assert.True(Ambiente.Espera(() => sql.Pending(), 10000));
+            sql.AcceptTcpClient().Close();
+            Assert.False(conexao.Result);
+            sql.Stop();
         }
 
         [Fact]
@@ -311,6 +368,11 @@ namespace Testes
                 configuracao.CSV_Endereco = endereco;
             }
             Assert.Contains("ErroRC03", File.ReadAllText(Ambiente.Arquivo("Logs/Ensaios_WIFI/log.txt")));
+
+            string travado = Ambiente.Arquivo("travado.csv", "aberto em outro programa");
+            using (new FileStream(travado, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.False(new Cresultado_CSV(servidor.form).valida_arquivo(Ambiente.sistema, "travado"));
+            Assert.Contains("ErroRC04", File.ReadAllText(Ambiente.Arquivo("Logs/Ensaios_WIFI/log.txt")));
         }
     }
 }

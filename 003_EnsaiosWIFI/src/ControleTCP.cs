@@ -40,9 +40,6 @@ namespace Ensaios_WIFI
 
         public string[] dados_usuario;
 
-        private byte[] ultimo_pacote_enviado;
-        private int tamanho_ultimo_pacote_enviado; 
-
         public ControleTCP(Form1 _form, ListView _listView)
         {
             form = _form;
@@ -100,19 +97,19 @@ namespace Ensaios_WIFI
                         Cequipamento equip = new Cequipamento();
                         equip.client = servidor.AcceptTcpClient();
                         string ip = ((IPEndPoint)equip.client.Client.RemoteEndPoint).Address.ToString();
-                        // Fecha conexão anterior do mesmo IP, se existir
-                        foreach (Cequipamento existente in equipamentos)
-                        {
-                            if (existente.equipamento[0] == ip)
-                            {
-                                existente.client.Close();
-                                break;
-                            }
-                        }
-                        // Entries are removed from other threads, so changes to this list take its
-                        // lock.
+                        // Entries are removed from other threads, so reads and changes of this
+                        // list take its lock.
                         lock (equipamentos)
                         {
+                            // Fecha conexão anterior do mesmo IP, se existir
+                            foreach (Cequipamento existente in equipamentos)
+                            {
+                                if (existente.equipamento[0] == ip)
+                                {
+                                    existente.client.Close();
+                                    break;
+                                }
+                            }
                             equipamentos.Add(equip);
                         }
                         // Cria a thread do dispositivo conectado no servidor
@@ -208,9 +205,9 @@ namespace Ensaios_WIFI
             byte[] buffer = new byte[1024];       
             int nBytes = 0;
             int contBuffer = 0;
+            equip.equipamento[0] = ((IPEndPoint)equip.client.Client.RemoteEndPoint).Address.ToString();   //endereço IP do equipamento
             adiciona_equipamento_listview(equip.equipamento);    //Cria linha no listview de ...
             timer_conectado_cliente.Start();
-            equip.equipamento[0] = ((IPEndPoint)equip.client.Client.RemoteEndPoint).Address.ToString();   //endereço IP do equipamento
             NetworkStream netStream = equip.client.GetStream(); //Stream para leitura dos pacotes recebidos
 
             try
@@ -249,7 +246,7 @@ namespace Ensaios_WIFI
                         //////////////////////////////
                         // Equipamento se comunicando ou enviando informações
                         //////////////////////////////
-                        timer_conectado_cliente.Stop();
+                        timer_conectado_cliente.Restart();
 
                         // Lê os bytes do pacote TCP recebido
                         nBytes = netStream.Read(buffer, contBuffer, buffer.Length - contBuffer);
@@ -263,23 +260,24 @@ namespace Ensaios_WIFI
                             {
                                 // Packets that pass the CRC check but do not start with 1, 1 are
                                 // dropped silently, with no NOT OK reply.
-                                if (buffer[0] == 1 && buffer[1] == 1) pacote_recebido(equip.client, netStream, buffer, contBuffer, equip.equipamento);    //Chama função para tratar o pacote recebido
+                                if (buffer[0] == 1 && buffer[1] == 1) pacote_recebido(equip, netStream, buffer, contBuffer, equip.equipamento);    //Chama função para tratar o pacote recebido
                             }//Se recebeu o pacote sem verificar crc, retorna erro
                             else
                             {
                                 // Function 12 in the reply asks the device to resend its last
                                 // packet. The same code received from the device triggers a resend
-                                // of ultimo_pacote_enviado.
+                                // of the last packet sent to that device.
                                 byte[] pkt = monta_pacote(12); //Monta pacote NOT OK
                                 netStream.Write(pkt, 0, pkt.Length); //envia pacote para o dispositivo
-                                ultimo_pacote_enviado = pkt;
-                                tamanho_ultimo_pacote_enviado = pkt.Length;
+                                equip.ultimo_pacote_enviado = pkt;
+                                equip.tamanho_ultimo_pacote_enviado = pkt.Length;
                             }
                             // The buffer is reset after every packet whose last byte is '\n',
                             // valid or not. Bytes after that '\n' in the same read are therefore
                             // discarded.
                             contBuffer = 0; // Finaliza recebimento dos dados 
                         }
+                        else if (contBuffer == buffer.Length) contBuffer = 0;  // Buffer cheio sem fim de pacote: descarta
                     }
                     else //Se chegou aqui, não recebeu nenhum dado do dispositivo
                     {
@@ -295,8 +293,8 @@ namespace Ensaios_WIFI
                             {
                                 byte[] pkt = monta_pacote(2); //solicitação de informação do equipamento
                                 netStream.Write(pkt, 0, pkt.Length); //envia solicitação para o equipamento
-                                ultimo_pacote_enviado = pkt;
-                                tamanho_ultimo_pacote_enviado = pkt.Length;
+                                equip.ultimo_pacote_enviado = pkt;
+                                equip.tamanho_ultimo_pacote_enviado = pkt.Length;
 
                                 str_debug = "IP " + equip.equipamento[0] + ": Aguardando informações do cliente";
                                 form.mensagem_status(str_debug);
@@ -322,10 +320,8 @@ namespace Ensaios_WIFI
             }
             remove_equipamento_listview(equip.equipamento);
 
-            if (equip.client.Connected)
-            {
-                equip.client.Close();
-            }
+            equip.client.Close();
+            pingSender.Dispose();
             lock (equipamentos)
             {
                 equipamentos.Remove(equip);
@@ -349,7 +345,7 @@ namespace Ensaios_WIFI
         }
 
         // Tratar pacotes recebidos
-        private void pacote_recebido(TcpClient client, NetworkStream stream, byte[] buffer, int tam, string[] equip)
+        private void pacote_recebido(Cequipamento dispositivo, NetworkStream stream, byte[] buffer, int tam, string[] equip)
         {
             string msg_log;
             string[] str_pkt = null;
@@ -362,8 +358,8 @@ namespace Ensaios_WIFI
                     {
                         pkt = monta_pacote(2); //solicitação de informação do equipamento
                         stream.Write(pkt, 0, pkt.Length); //envia solicitação para o equipamento
-                        ultimo_pacote_enviado = pkt;
-                        tamanho_ultimo_pacote_enviado = pkt.Length;
+                        dispositivo.ultimo_pacote_enviado = pkt;
+                        dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                         msg_log = "IP " + equip[0] + ": Aguardando informações do cliente";
                         form.mensagem_status(msg_log);
                         form.debug(msg_log,'d');
@@ -372,8 +368,8 @@ namespace Ensaios_WIFI
                     {
                         pkt = monta_pacote(1);
                         stream.Write(pkt, 0, pkt.Length); //envia heartbeat para o equipamento
-                        ultimo_pacote_enviado = pkt;
-                        tamanho_ultimo_pacote_enviado = pkt.Length;
+                        dispositivo.ultimo_pacote_enviado = pkt;
+                        dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                         msg_log = equip[2] + ": Ativo - Heartbeat";
                         form.mensagem_status(msg_log);
                         form.debug(msg_log,'d');
@@ -391,11 +387,11 @@ namespace Ensaios_WIFI
                     equip[2] = str_pkt[0];  //Identificação do equipamento
                     // The identification becomes the key here. A second device reporting the same
                     // identification replaces the earlier mapping.
-                    equipamento_tcp_map[equip[2]] = client; //Mapeia equipamento através da identificação para utilizar no envio de dados para o equipamento
+                    mapeia_equipamento_TCPClient(equip, dispositivo.client); //Mapeia equipamento através da identificação para utilizar no envio de dados para o equipamento
                     pkt = monta_pacote(1);  //Resposta para o dispositivo
                     stream.Write(pkt, 0, pkt.Length);
-                    ultimo_pacote_enviado = pkt;
-                    tamanho_ultimo_pacote_enviado = pkt.Length;
+                    dispositivo.ultimo_pacote_enviado = pkt;
+                    dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                     atualiza_equipamento_listview(equip); //Atualiza a tabela do form com o Equipamento
                     msg_log = equip[0] + ": " + equip[2] + " - Informações carregadas";
                     form.mensagem_status(msg_log);
@@ -410,8 +406,8 @@ namespace Ensaios_WIFI
                         {
                             pkt = monta_pacote(3); //Resposta para o dispositivo
                             stream.Write(pkt, 0, pkt.Length);
-                            ultimo_pacote_enviado = pkt;
-                            tamanho_ultimo_pacote_enviado = pkt.Length;
+                            dispositivo.ultimo_pacote_enviado = pkt;
+                            dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                         }
                         else { form.debug("Resultado de ensaio não reconhecido", 'd'); break; }
                         equip[INFO_EQUIP.ENSAIO] = resultado.busca_valor_por_marcador_resultado(Marcador_Resultado_HGF.RESULTADO_FINAL);
@@ -509,8 +505,8 @@ namespace Ensaios_WIFI
                 case 4: //Equipamento está enviando etapa e medição
                     pkt = monta_pacote(1); //Resposta para o dispositivo
                     stream.Write(pkt, 0, pkt.Length);
-                    ultimo_pacote_enviado = pkt;
-                    tamanho_ultimo_pacote_enviado = pkt.Length;
+                    dispositivo.ultimo_pacote_enviado = pkt;
+                    dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                     msg_log = equip[2] + ": Ensaiando";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log,'d');
@@ -545,12 +541,11 @@ namespace Ensaios_WIFI
                     form.debug(msg_log, 'w');
                     break;
                 case 12: //Equipamento solicitou reenvio do ultimo pacote
-                    msg_log = String.Format("{0}: Equip solicitou reenvio pacote: {1}", equip[2], ultimo_pacote_enviado[2]); ;
+                    msg_log = String.Format("{0}: Equip solicitou reenvio pacote: {1}", equip[2], dispositivo.ultimo_pacote_enviado?[2]); ;
                     form.mensagem_status(msg_log);
                     form.debug(msg_log, 'w');
-                    // This resends the last packet sent on any connection, because
-                    // ultimo_pacote_enviado is shared by all device threads.
-                    stream.Write(ultimo_pacote_enviado, 0, tamanho_ultimo_pacote_enviado);
+                    // This resends the last packet sent to this device; before any, nothing.
+                    if (dispositivo.ultimo_pacote_enviado != null) stream.Write(dispositivo.ultimo_pacote_enviado, 0, dispositivo.tamanho_ultimo_pacote_enviado);
                     break;
                 default:
                     msg_log = String.Format("{0}: falha - {1} {2} {3} {4} {5}", equip[2], buffer[0], buffer[1], buffer[2], buffer[3], buffer[4]);
@@ -581,7 +576,16 @@ namespace Ensaios_WIFI
                                                                          PipeDirection.In,
                                                                          1,
                                                                          PipeTransmissionMode.Byte);
-            Process.Start(Path.GetFullPath(caminhoExecutavel), comando);
+            try
+            {
+                Process.Start(Path.GetFullPath(caminhoExecutavel), comando);
+            }
+            catch (Exception e)
+            {
+                pipeServer.Dispose();
+                form.debug("Erro ao abrir programa: " + mensagem + " - " + e.Message, 'e');
+                return;
+            }
             form.debug("Abrindo programa: " + mensagem, 'd');
             Thread thread = new Thread(() => EscutarMensagem(pipeServer, mensagem));
             thread.IsBackground = true;
@@ -769,12 +773,15 @@ namespace Ensaios_WIFI
             // The first device whose identification matches is used. If none is found, false is
             // returned and nothing is sent.
             Cequipamento equipamento = null;
-            foreach (var e in equipamentos)
+            lock (equipamentos)
             {
-                if (e.equipamento[2] == codigo_equipamento)
+                foreach (var e in equipamentos)
                 {
-                    equipamento = e;
-                    break;
+                    if (e.equipamento[2] == codigo_equipamento)
+                    {
+                        equipamento = e;
+                        break;
+                    }
                 }
             }
             if (equipamento == null) return false;
@@ -782,8 +789,8 @@ namespace Ensaios_WIFI
             int tamanho_pacote = 0;
             byte[] pkt = monta_pacote_configuracao(configuracao, 6, out tamanho_pacote);
             netStream.Write(pkt, 0, tamanho_pacote); //envia configuração para o equipamento
-            ultimo_pacote_enviado = pkt;
-            tamanho_ultimo_pacote_enviado = tamanho_pacote;
+            equipamento.ultimo_pacote_enviado = pkt;
+            equipamento.tamanho_ultimo_pacote_enviado = tamanho_pacote;
             return true;
         }
 

@@ -18,11 +18,20 @@ namespace Ensaios_WIFI
             if (File.Exists(arquivo))
             {
                 bool escrita;
-                // OpenWrite throws if the file is locked rather than returning false, and that
-                // exception is not caught here.
-                FileStream testFile = File.OpenWrite(arquivo);
-                escrita = testFile.CanWrite;
-                testFile.Close();
+                // OpenWrite throws if the file is locked; that counts as not writable.
+                try
+                {
+                    FileStream testFile = File.OpenWrite(arquivo);
+                    escrita = testFile.CanWrite;
+                    testFile.Close();
+                }
+                catch (Exception e)
+                {
+                    string str = "ErroRC04: abrir aquivo csv (" + arquivo + ")." + e.Message;
+                    form.mensagem_status(str);
+                    form.debug(str, 'e');
+                    return false;
+                }
                 return escrita;
             }
             else

@@ -22,13 +22,13 @@ namespace Ensaios_WIFI
         public bool conectar_usuario_windows()
         {
             // Builds a Windows-authentication string of the form "Data Source=host,port;...". The
-            // port is taken from the Porta setting.
+            // port is taken from the SQL_Porta setting.
             String initCommand;
 
             initCommand = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
             // The port is appended after a comma only when it is set. Otherwise the server name
             // alone is used.
-            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.Porta)) initCommand = initCommand + "," + form.arquivo_Configuracao.Porta;
+            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.SQL_Porta)) initCommand = initCommand + "," + form.arquivo_Configuracao.SQL_Porta;
             initCommand = initCommand + ";Integrated security=SSPI;initial Catalog=" + form.arquivo_Configuracao.SQL_NomeBanco;
 
             return string_de_conexao(initCommand);
@@ -37,8 +37,8 @@ namespace Ensaios_WIFI
         // conecta usuário via nome de usuário e senha
         public bool conectar_usuario_SQL()
         {
-            // Builds a SQL-login connection string. Unlike the Windows path, the port here comes
-            // from SQL_Porta.
+            // Builds a SQL-login connection string. As in the Windows path, the port comes from
+            // SQL_Porta.
             String initCommand;
 
             initCommand = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
@@ -68,6 +68,7 @@ namespace Ensaios_WIFI
         {
             try
             {
+                connection?.Dispose();
                 connection = new SqlConnection(comandoConexao);
                 connection.Open();
                 String str = "Conexão SQL OK";

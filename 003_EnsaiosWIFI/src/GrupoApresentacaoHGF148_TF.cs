@@ -188,7 +188,7 @@ namespace Ensaios_WIFI
             if (!float.TryParse(max, out fmax)) fmax = 0;
             if (!float.TryParse(valor, out vmeio)) vmeio = 0;
 
-            if (vmeio <= fmin || vmeio >= fmax) return true;
+            if (vmeio >= fmin && vmeio <= fmax) return true;
             else return false;
         }
     }
