@@ -12,7 +12,6 @@ using System.Drawing;
 using System.Runtime.Remoting.Channels;
 using System.IO.Pipes;
 using System.Data.SqlClient;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 
 namespace Ensaios_WIFI
 {
@@ -104,7 +103,7 @@ namespace Ensaios_WIFI
                             // Fecha conexão anterior do mesmo IP, se existir
                             foreach (Cequipamento existente in equipamentos)
                             {
-                                if (existente.equipamento[0] == ip)
+                                if (existente.equipamento[INFO_EQUIP.IP] == ip)
                                 {
                                     existente.client.Close();
                                     break;
@@ -144,12 +143,12 @@ namespace Ensaios_WIFI
             const ushort genpoly = 0xa001;
             ushort crc = 0xffff;
 
-            for (int i = 0; i < (int)(num_bytes); ++i)
+            for (int i = 0; i < num_bytes; ++i)
             {
                 crc ^= pkt[i];
                 for (int bit = 0; bit <= 7; ++bit)
                 {
-                    if ((ushort)(crc & (ushort)1) != 0)
+                    if ((crc & 1) != 0)
                     {
                         crc = (ushort)(crc >> 1);
                         crc = (ushort)(crc ^ genpoly);
@@ -178,7 +177,7 @@ namespace Ensaios_WIFI
             byte crc1_recebido = pkt[indice_crc];
             byte crc2_recebido = pkt[indice_crc + 1];
             byte crc1_calculado = (byte)(crc_calculado >> 8);
-            byte crc2_calculado = (byte)(crc_calculado & (ushort)0xFF);
+            byte crc2_calculado = (byte)(crc_calculado & 0xFF);
             if (crc1_recebido == crc1_calculado && crc2_recebido == crc2_calculado)
             {
                 // On success the CRC bytes are overwritten with "\r\n" and num_bytes drops by 2.
@@ -198,14 +197,14 @@ namespace Ensaios_WIFI
             Cequipamento equip = (Cequipamento)obj;
             Stopwatch timer_ping = new Stopwatch();     //timer para monitoramento do ping do dispositivo
             Stopwatch timer_conectado_cliente = new Stopwatch();     //timer para monitoramento se o cliente está enviando pacote
-            bool fim = true;   //flag de finalização da thread que verifica a conexão do equipamento
+            bool continuar = true;   //false finaliza a thread que verifica a conexão do equipamento
             Ping pingSender = new Ping();   
             int ping_timeout = 0;
             string str_debug;
             byte[] buffer = new byte[1024];       
             int nBytes = 0;
             int contBuffer = 0;
-            equip.equipamento[0] = ((IPEndPoint)equip.client.Client.RemoteEndPoint).Address.ToString();   //endereço IP do equipamento
+            equip.equipamento[INFO_EQUIP.IP] = ((IPEndPoint)equip.client.Client.RemoteEndPoint).Address.ToString();   //endereço IP do equipamento
             adiciona_equipamento_listview(equip.equipamento);    //Cria linha no listview de ...
             timer_conectado_cliente.Start();
             NetworkStream netStream = equip.client.GetStream(); //Stream para leitura dos pacotes recebidos
@@ -217,25 +216,25 @@ namespace Ensaios_WIFI
                 // The loop exits on server stop, on two failed pings or on socket disconnect.
                 // After it, the entry is removed from the list view, from equipamentos and the
                 // socket is closed.
-                while (servidor_ativo & fim && equip.client.Connected)    //Se o servidor está ativo, o cliente conectado e flag de finalizar a thread é false, executa o repete
+                while (servidor_ativo & continuar && equip.client.Connected)    //Se o servidor está ativo, o cliente conectado e flag continuar é true, executa o repete
                 {                               //o teste do ping é executado a cada X segundos
                     if(timer_ping.ElapsedMilliseconds > Program.TEMPO_PING)
                     {
-                        PingReply reply = pingSender.Send(equip.equipamento[0]);    //Monta solicitação para dispositivo conectado
+                        PingReply reply = pingSender.Send(equip.equipamento[INFO_EQUIP.IP]);    //Monta solicitação para dispositivo conectado
                         if (reply.Status == IPStatus.Success)   //Verifica se recebeu resposta da solicitação
                         {
                             ping_timeout = 0;
-                            equip.equipamento[4] = reply.RoundtripTime.ToString();  //Coloca o tempo do ping no array de string do equipamento
+                            equip.equipamento[INFO_EQUIP.PING] = reply.RoundtripTime.ToString();  //Coloca o tempo do ping no array de string do equipamento
                             atualiza_Ping(equip.equipamento);   //Atualiza a tabela do form com o ping
                         }
                         else //Se não recebeu resposta, adiciona mensagem de erro
                         {
-                            str_debug = String.Format("WarTP01: ping - {0} - {1} - {2}", equip.equipamento[0], equip.equipamento[2], reply.Status);
+                            str_debug = String.Format("WarTP01: ping - {0} - {1} - {2}", equip.equipamento[INFO_EQUIP.IP], equip.equipamento[INFO_EQUIP.TESTADOR], reply.Status);
                             form.mensagem_status(str_debug);
                             form.debug(str_debug, 'w');
                             // The connection ends on the second consecutive failed ping. A single
                             // success resets the count to 0.
-                            if (ping_timeout == 1) fim = false;
+                            if (ping_timeout == 1) continuar = false;
                             else ping_timeout++;
                         }
                         timer_ping.Restart(); //Reinicia o timer do ping para a próxima consulta (intervalo Program.TEMPO_PING)
@@ -267,7 +266,7 @@ namespace Ensaios_WIFI
                                 // Function 12 in the reply asks the device to resend its last
                                 // packet. The same code received from the device triggers a resend
                                 // of the last packet sent to that device.
-                                byte[] pkt = monta_pacote(12); //Monta pacote NOT OK
+                                byte[] pkt = monta_pacote(PACOTE.REENVIAR); //Monta pacote NOT OK
                                 netStream.Write(pkt, 0, pkt.Length); //envia pacote para o dispositivo
                                 equip.ultimo_pacote_enviado = pkt;
                                 equip.tamanho_ultimo_pacote_enviado = pkt.Length;
@@ -285,18 +284,18 @@ namespace Ensaios_WIFI
                         // Equipamento não envio pacote, verificar se está vazio a info de equipamento e identificação
                         // Se vazio solicita informações do equipamento
                         //////////////////////////////
-                        if (String.IsNullOrEmpty(equip.equipamento[2])) //igual a "" ou null
+                        if (String.IsNullOrEmpty(equip.equipamento[INFO_EQUIP.TESTADOR])) //igual a "" ou null
                         {
-                            // While the device has not identified itself (equipamento[2] empty),
+                            // While the device has not identified itself (equipamento[INFO_EQUIP.TESTADOR] empty),
                             // it is asked for information every 3 s of silence.
                             if (timer_conectado_cliente.ElapsedMilliseconds > 3000) //3s
                             {
-                                byte[] pkt = monta_pacote(2); //solicitação de informação do equipamento
+                                byte[] pkt = monta_pacote(PACOTE.INFO_EQUIP); //solicitação de informação do equipamento
                                 netStream.Write(pkt, 0, pkt.Length); //envia solicitação para o equipamento
                                 equip.ultimo_pacote_enviado = pkt;
                                 equip.tamanho_ultimo_pacote_enviado = pkt.Length;
 
-                                str_debug = "IP " + equip.equipamento[0] + ": Aguardando informações do cliente";
+                                str_debug = "IP " + equip.equipamento[INFO_EQUIP.IP] + ": Aguardando informações do cliente";
                                 form.mensagem_status(str_debug);
                                 form.debug(str_debug, 'd');
                                 timer_conectado_cliente.Restart();
@@ -314,7 +313,7 @@ namespace Ensaios_WIFI
                 str_debug = String.Format("ErroTP03: thread conexao - {0} - {1} {2} {3} {4} {5} {6} {7} {8} {9} {10} - ", e.Message, buffer[0], buffer[1],
                     buffer[2], buffer[3], buffer[4], buffer[5], buffer[6], buffer[7], buffer[8], buffer[9]);
                 str_debug += Environment.NewLine;
-                str_debug += equip.equipamento[0] + " - " + e.Message;
+                str_debug += equip.equipamento[INFO_EQUIP.IP] + " - " + e.Message;
                 form.mensagem_status(str_debug);
                 form.debug(str_debug, 'e');
             }
@@ -326,7 +325,7 @@ namespace Ensaios_WIFI
             {
                 equipamentos.Remove(equip);
             }
-            str_debug = equip.equipamento[0] + ": cliente fechado";
+            str_debug = equip.equipamento[INFO_EQUIP.IP] + ": cliente fechado";
             form.mensagem_status(str_debug);
             form.debug(str_debug, 'd');
         }
@@ -353,58 +352,58 @@ namespace Ensaios_WIFI
 
             switch (buffer[2])  //Verifica a função do pacote
             {
-                case 1: //Função de heartbeat
-                    if (String.IsNullOrEmpty(equip[2])) //igual a "" ou null
+                case PACOTE.HEARTBEAT: //Função de heartbeat
+                    if (String.IsNullOrEmpty(equip[INFO_EQUIP.TESTADOR])) //igual a "" ou null
                     {
-                        pkt = monta_pacote(2); //solicitação de informação do equipamento
+                        pkt = monta_pacote(PACOTE.INFO_EQUIP); //solicitação de informação do equipamento
                         stream.Write(pkt, 0, pkt.Length); //envia solicitação para o equipamento
                         dispositivo.ultimo_pacote_enviado = pkt;
                         dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
-                        msg_log = "IP " + equip[0] + ": Aguardando informações do cliente";
+                        msg_log = "IP " + equip[INFO_EQUIP.IP] + ": Aguardando informações do cliente";
                         form.mensagem_status(msg_log);
                         form.debug(msg_log,'d');
                     }
                     else //Resposta do equipamento
                     {
-                        pkt = monta_pacote(1);
+                        pkt = monta_pacote(PACOTE.HEARTBEAT);
                         stream.Write(pkt, 0, pkt.Length); //envia heartbeat para o equipamento
                         dispositivo.ultimo_pacote_enviado = pkt;
                         dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
-                        msg_log = equip[2] + ": Ativo - Heartbeat";
+                        msg_log = equip[INFO_EQUIP.TESTADOR] + ": Ativo - Heartbeat";
                         form.mensagem_status(msg_log);
                         form.debug(msg_log,'d');
                     }
                     break;
-                case 2: //Informações do cliente
-                    if (buffer[3] == (byte)'3') equip[3] = "HG371"; //Tipo do equipamento
-                    else if (buffer[3] == (byte)'8') equip[3] = "HGF148";
-                    else if (buffer[3] == (byte)'t') equip[3] = "HG371TF371";
-                    else equip[3] = "Desconhecido";
+                case PACOTE.INFO_EQUIP: //Informações do cliente
+                    if (buffer[3] == CODIGO_TESTADOR.HG371) equip[INFO_EQUIP.MODELO] = "HG371"; //Tipo do equipamento
+                    else if (buffer[3] == CODIGO_TESTADOR.HGF148) equip[INFO_EQUIP.MODELO] = "HGF148";
+                    else if (buffer[3] == CODIGO_TESTADOR.HG371TF371) equip[INFO_EQUIP.MODELO] = "HG371TF371";
+                    else equip[INFO_EQUIP.MODELO] = "Desconhecido";
                     // The payload starts at byte 5 and excludes the first five bytes and the
                     // trailing CR LF, hence tam - 7. The first ';' field is the device
                     // identification.
                     str_pkt = (Encoding.ASCII.GetString(buffer, 5, tam - 7)).Split(';');    //Identificação e status do equipamento
-                    equip[2] = str_pkt[0];  //Identificação do equipamento
+                    equip[INFO_EQUIP.TESTADOR] = str_pkt[0];  //Identificação do equipamento
                     // The identification becomes the key here. A second device reporting the same
                     // identification replaces the earlier mapping.
                     mapeia_equipamento_TCPClient(equip, dispositivo.client); //Mapeia equipamento através da identificação para utilizar no envio de dados para o equipamento
-                    pkt = monta_pacote(1);  //Resposta para o dispositivo
+                    pkt = monta_pacote(PACOTE.HEARTBEAT);  //Resposta para o dispositivo
                     stream.Write(pkt, 0, pkt.Length);
                     dispositivo.ultimo_pacote_enviado = pkt;
                     dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
                     atualiza_equipamento_listview(equip); //Atualiza a tabela do form com o Equipamento
-                    msg_log = equip[0] + ": " + equip[2] + " - Informações carregadas";
+                    msg_log = equip[INFO_EQUIP.IP] + ": " + equip[INFO_EQUIP.TESTADOR] + " - Informações carregadas";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log,'d');
                     break;
-                case 3: //Resultados do ensaio
+                case PACOTE.RESULTADO_ENSAIO: //Resultados do ensaio
                     {
                         string nome_encontrado = "";
                         Resultado_Final resultado = new Resultado_Final();
                         resultado.extrair_resultado(buffer);
                         if (resultado.resultado != null)
                         {
-                            pkt = monta_pacote(3); //Resposta para o dispositivo
+                            pkt = monta_pacote(PACOTE.RESULTADO_ENSAIO); //Resposta para o dispositivo
                             stream.Write(pkt, 0, pkt.Length);
                             dispositivo.ultimo_pacote_enviado = pkt;
                             dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
@@ -412,7 +411,7 @@ namespace Ensaios_WIFI
                         else { form.debug("Resultado de ensaio não reconhecido", 'd'); break; }
                         equip[INFO_EQUIP.ENSAIO] = resultado.busca_valor_por_marcador_resultado(Marcador_Resultado_HGF.RESULTADO_FINAL);
                         atualiza_equipamento_listview(equip);
-                        string descricao = resultado.busca_valor_por_marcador_resultado(5);
+                        string descricao = resultado.busca_valor_por_marcador_resultado(Marcador_Resultado_HGF.DESCRICAO);
                         if (!String.IsNullOrEmpty(descricao))
                         {
                             // A configuration file is looked up only for descriptions starting
@@ -437,29 +436,29 @@ namespace Ensaios_WIFI
                             form.debug("Descrição vazia", 'd');
                         }
                         string str_local_file = "";
-                        string usuario = "";
+                        string identificacao = "";
                         string nome_arq = "";
-                        string nome_arq_temp = "";
+                        string arquivo_pdf = "";
                         string formato_arq_saida = "";
                         string diretorio_saida_PDF = "";
                         if (resultado.configuracao != null)
                         {
-                            usuario = resultado.configuracao.busca_valor_por_marcador_dados_gerais(3);   // marcador USUARIO = 3 
-                            formato_arq_saida = resultado.configuracao.busca_valor_por_marcador_dados_gerais(7);
-                            diretorio_saida_PDF = resultado.configuracao.busca_valor_por_marcador_dados_gerais(9);
+                            identificacao = resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_DIGITADO);
+                            formato_arq_saida = resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.OPCAO_GRAVACAO);
+                            diretorio_saida_PDF = resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.DIRETORIO_RESULTADOS);
                         }
-                        else usuario = resultado.busca_valor_por_marcador_resultado(5);  // marcador USUARIO = 3 <==> marcador DESCRICAO = 5
-                        // Only the last path component is kept, so a user name cannot place the
+                        else identificacao = resultado.busca_valor_por_marcador_resultado(Marcador_Resultado_HGF.DESCRICAO);
+                        // Only the last path component is kept, so an identification cannot place the
                         // result file outside the results directory.
-                        usuario = nome_arquivo(usuario);
-                        nome_arq = usuario;
+                        identificacao = nome_arquivo(identificacao);
+                        nome_arq = identificacao;
                         str_local_file = Program.diretorio_resultados_de_ensaios + "\\" + nome_arq + ".json";
                         // This avoids overwriting an existing result by appending "(1)", "(2)" and
                         // so on. After 9999 attempts the last candidate name is used even if it
                         // already exists.
                         for (int i = 1; i < 10000 && System.IO.File.Exists(str_local_file); i++)
                         {
-                            nome_arq = usuario + "(" + i.ToString() + ")";
+                            nome_arq = identificacao + "(" + i.ToString() + ")";
                             str_local_file = Program.diretorio_resultados_de_ensaios + "\\" + nome_arq + ".json";
                         }
                         Utils.Salva_Resultado_Final_Json(resultado, str_local_file); // Salvar local do resultado do ensaio
@@ -486,12 +485,12 @@ namespace Ensaios_WIFI
                         if (formato_arq_saida == "2")
                         {
                             if (String.IsNullOrEmpty(diretorio_saida_PDF)) { form.debug("PDF: diretório não informado", 'd'); break; }
-                            nome_arq_temp = diretorio_saida_PDF + "\\" + nome_arq + ".pdf";
+                            arquivo_pdf = diretorio_saida_PDF + "\\" + nome_arq + ".pdf";
                             // The quotes keep the whole "PDF;json;pdf" argument as one
                             // command-line argument, even if the paths contain spaces.
-                            string nome = "\"PDF;" + str_local_file + ";" + nome_arq_temp + "\"";
-                            string explorer = "..\\ExportarResultados\\ExportarResultados.exe";
-                            salvar_pdf(nome_arq, nome, explorer);
+                            string comando = "\"PDF;" + str_local_file + ";" + arquivo_pdf + "\"";
+                            string caminhoExecutavel = "..\\ExportarResultados\\ExportarResultados.exe";
+                            salvar_pdf(nome_arq, comando, caminhoExecutavel);
                         }
 
                         if (Program.TESTE_CONTINUO)
@@ -502,12 +501,12 @@ namespace Ensaios_WIFI
                     }
 
                     break;
-                case 4: //Equipamento está enviando etapa e medição
-                    pkt = monta_pacote(1); //Resposta para o dispositivo
+                case PACOTE.EQUIP_ENSAIANDO: //Equipamento está enviando etapa e medição
+                    pkt = monta_pacote(PACOTE.HEARTBEAT); //Resposta para o dispositivo
                     stream.Write(pkt, 0, pkt.Length);
                     dispositivo.ultimo_pacote_enviado = pkt;
                     dispositivo.tamanho_ultimo_pacote_enviado = pkt.Length;
-                    msg_log = equip[2] + ": Ensaiando";
+                    msg_log = equip[INFO_EQUIP.TESTADOR] + ": Ensaiando";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log,'d');
                     break;
@@ -515,40 +514,40 @@ namespace Ensaios_WIFI
                     break;
                 case 6: //TESTE CONCLUIDO
                     break;
-                case 7: //MODO HARDWARE ATIVO
+                case PACOTE.CONFIG_MODO_INCORRETO: //MODO HARDWARE ATIVO
                     msg_log = "Equipamento não está no modo GERENCIADOR\r\n\r\nModificar configuração WIFI diretamente no equipamento";
                     form.BeginInvoke(new Action(() =>
                     { MessageBox.Show(form, msg_log, "Aviso", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
                     break;
-                case 8: //Teste falhou, modulo TF desconectado
-                    msg_log = equip[2] + ": modulo TF desconectado";
+                case PACOTE.CONFIG_ERRO_TF: //Teste falhou, modulo TF desconectado
+                    msg_log = equip[INFO_EQUIP.TESTADOR] + ": modulo TF desconectado";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log,'w');
                     break;
-                case 9: //Bloqueio ativo
-                    msg_log = equip[2] + ": bloqueio ativado";
+                case PACOTE.CONFIG_PINO_BLOQUEIO: //Bloqueio ativo
+                    msg_log = equip[INFO_EQUIP.TESTADOR] + ": bloqueio ativado";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log, 'w');
                     break;
-                case 10: //Ocupado (ensaiando)
-                    msg_log = equip[2] + ": ocupado (ensaiando)";
+                case PACOTE.OCUPADO: //Ocupado (ensaiando)
+                    msg_log = equip[INFO_EQUIP.TESTADOR] + ": ocupado (ensaiando)";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log, 'w');
                     break;
-                case 11: //Aguardando operador validar o modo de funcionamento
-                    msg_log = equip[2] + ": aguardando operador validar o modo de funcionamento.";
+                case PACOTE.AGUARDANDO_OPERADOR: //Aguardando operador validar o modo de funcionamento
+                    msg_log = equip[INFO_EQUIP.TESTADOR] + ": aguardando operador validar o modo de funcionamento.";
                     form.mensagem_status(msg_log);
                     form.debug(msg_log, 'w');
                     break;
-                case 12: //Equipamento solicitou reenvio do ultimo pacote
-                    msg_log = String.Format("{0}: Equip solicitou reenvio pacote: {1}", equip[2], dispositivo.ultimo_pacote_enviado?[2]); ;
+                case PACOTE.REENVIAR: //Equipamento solicitou reenvio do ultimo pacote
+                    msg_log = String.Format("{0}: Equip solicitou reenvio pacote: {1}", equip[INFO_EQUIP.TESTADOR], dispositivo.ultimo_pacote_enviado?[2]);
                     form.mensagem_status(msg_log);
                     form.debug(msg_log, 'w');
                     // This resends the last packet sent to this device; before any, nothing.
                     if (dispositivo.ultimo_pacote_enviado != null) stream.Write(dispositivo.ultimo_pacote_enviado, 0, dispositivo.tamanho_ultimo_pacote_enviado);
                     break;
                 default:
-                    msg_log = String.Format("{0}: falha - {1} {2} {3} {4} {5}", equip[2], buffer[0], buffer[1], buffer[2], buffer[3], buffer[4]);
+                    msg_log = String.Format("{0}: falha - {1} {2} {3} {4} {5}", equip[INFO_EQUIP.TESTADOR], buffer[0], buffer[1], buffer[2], buffer[3], buffer[4]);
                     form.mensagem_status(msg_log);
                     form.debug(msg_log,'w');
                     break;
@@ -596,13 +595,13 @@ namespace Ensaios_WIFI
         {
             if (form.InvokeRequired)
             {
-                form.Invoke(new Action(() => adiciona_equipamento_listview(equipamento))); ;
+                form.Invoke(new Action(() => adiciona_equipamento_listview(equipamento)));
             }
             else
             {
                 ListViewItem item = new ListViewItem(new string[equipamento.Length]);
                 item.UseItemStyleForSubItems = false;
-                item.SubItems[0].Text = equipamento[0];
+                item.SubItems[INFO_EQUIP.IP].Text = equipamento[INFO_EQUIP.IP];
                 listViewCliente.Items.Add(item);
                 // The map is keyed by array reference, not by content, so the same string[]
                 // instance must be used later for updates and removal.
@@ -614,11 +613,11 @@ namespace Ensaios_WIFI
         {
             if (form.InvokeRequired)
             {
-                form.Invoke(new Action(() => mapeia_equipamento_TCPClient(equipamento, tcp))); ;
+                form.Invoke(new Action(() => mapeia_equipamento_TCPClient(equipamento, tcp)));
             }
             else
             {
-                equipamento_tcp_map[equipamento[2]] = tcp;
+                equipamento_tcp_map[equipamento[INFO_EQUIP.TESTADOR]] = tcp;
             }
         }
 
@@ -630,7 +629,7 @@ namespace Ensaios_WIFI
             {
                 if (form.InvokeRequired)
                 {
-                    form.Invoke(new Action(() => remove_equipamento_listview(equipamento))); ;
+                    form.Invoke(new Action(() => remove_equipamento_listview(equipamento)));
                 }
                 else
                 {
@@ -648,7 +647,7 @@ namespace Ensaios_WIFI
         {
             if (form.InvokeRequired)
             {
-                form.Invoke(new Action(() => atualiza_equipamento_listview(equipamento))); ;
+                form.Invoke(new Action(() => atualiza_equipamento_listview(equipamento)));
             }
             else
             {
@@ -660,8 +659,8 @@ namespace Ensaios_WIFI
                         item.SubItems[i].Text = equipamento[i];
                     }
 
-                    if (equipamento[1] == "APROVADO") item.SubItems[1].ForeColor = Color.Green;
-                    else if (equipamento[1] == "REPROVADO") item.SubItems[1].ForeColor = Color.Red;
+                    if (equipamento[INFO_EQUIP.ENSAIO] == "APROVADO") item.SubItems[INFO_EQUIP.ENSAIO].ForeColor = Color.Green;
+                    else if (equipamento[INFO_EQUIP.ENSAIO] == "REPROVADO") item.SubItems[INFO_EQUIP.ENSAIO].ForeColor = Color.Red;
                 }
             }
         }
@@ -670,14 +669,14 @@ namespace Ensaios_WIFI
         {
             if (form.InvokeRequired)
             {
-                form.Invoke(new Action(() => atualiza_Ping(equipamento))); ;
+                form.Invoke(new Action(() => atualiza_Ping(equipamento)));
             }
             else
             {
                 ListViewItem item;
                 if (equipamento_listview_map.TryGetValue(equipamento, out item))
                 {
-                    item.SubItems[4].Text = equipamento[4];
+                    item.SubItems[INFO_EQUIP.PING].Text = equipamento[INFO_EQUIP.PING];
                 }
             }
         }
@@ -748,7 +747,7 @@ namespace Ensaios_WIFI
         {
             HGF_Resultado_HP[] hp = resultado.hgf_hp_busca_resultados() ?? new HGF_Resultado_HP[0];
             HGF_Resultado_GB[] gb = resultado.hgf_gb_busca_resultados() ?? new HGF_Resultado_GB[0];
-            List<string> linha = new List<string> { dados_usuario[0], dados_usuario[1], equip[2] };
+            List<string> linha = new List<string> { dados_usuario[0], dados_usuario[1], equip[INFO_EQUIP.TESTADOR] };
             foreach (byte marcador in new byte[] { Marcador_Resultado_HGF.DATA, Marcador_Resultado_HGF.DESCRICAO, Marcador_Resultado_HGF.ID, Marcador_Resultado_HGF.RESULTADO_FINAL, Marcador_Resultado_HGF.TF_RESULTADO })
                 linha.Add(resultado.busca_valor_por_marcador_resultado(marcador));
             for (int k = 0; k < 5; k++) linha.Add(k < gb.Length ? gb[k].resultado : "");
@@ -777,7 +776,7 @@ namespace Ensaios_WIFI
             {
                 foreach (var e in equipamentos)
                 {
-                    if (e.equipamento[2] == codigo_equipamento)
+                    if (e.equipamento[INFO_EQUIP.TESTADOR] == codigo_equipamento)
                     {
                         equipamento = e;
                         break;
@@ -787,7 +786,7 @@ namespace Ensaios_WIFI
             if (equipamento == null) return false;
             NetworkStream netStream = equipamento.client.GetStream(); //Stream para envio dos pacotes
             int tamanho_pacote = 0;
-            byte[] pkt = monta_pacote_configuracao(configuracao, 6, out tamanho_pacote);
+            byte[] pkt = monta_pacote_configuracao(configuracao, PACOTE.CONFIG_EXECUTAR, out tamanho_pacote);
             netStream.Write(pkt, 0, tamanho_pacote); //envia configuração para o equipamento
             equipamento.ultimo_pacote_enviado = pkt;
             equipamento.tamanho_ultimo_pacote_enviado = tamanho_pacote;

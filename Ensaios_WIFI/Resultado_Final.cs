@@ -59,8 +59,8 @@ namespace Ensaios_WIFI
                     }
                 }
 
-                String valor_tst = extrai_valor(Marcador, valor);
-                resultado.Add(new Cmarcador_e_valor(Marcador, valor_tst));
+                String valor_texto = extrai_valor(Marcador, valor);
+                resultado.Add(new Cmarcador_e_valor(Marcador, valor_texto));
             }
 
             // Callers test for null rather than for an empty list, so a packet with no fields
@@ -76,7 +76,7 @@ namespace Ensaios_WIFI
         {
             String valor = "";
 
-            if (marcador == 1)
+            if (marcador == Marcador_Resultado_Padrao.MODELO_EQUIPAMENTO)
             {
                 valor += Utils.Nome_Modelo_Equipamento(buffer[0]);
             }
@@ -119,9 +119,9 @@ namespace Ensaios_WIFI
             {
                 if (resultado[i] == null) break;
 
-                if (resultado[i].Marcador == 8) str = str + " " + resultado[i].Valor + " HP;";
-                else if (resultado[i].Marcador == 15) str = str + " " + resultado[i].Valor + " GB;";
-                else if (resultado[i].Marcador == 19) { if (resultado[i].Valor != "0") str = str + " TF;"; }
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_QUANTIDADE_MEDIDAS) str = str + " " + resultado[i].Valor + " HP;";
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_QUANTIDADE_MEDIDAS) str = str + " " + resultado[i].Valor + " GB;";
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_HABILITADO) { if (resultado[i].Valor != "0") str = str + " TF;"; }
             }
 
             return str;
@@ -140,9 +140,9 @@ namespace Ensaios_WIFI
             {
                 if (resultado[i] == null) break;
 
-                if (resultado[i].Marcador == 9) str = str + resultado[i].Valor + ";";
-                else if (resultado[i].Marcador == 16) str = str + resultado[i].Valor + ";";
-                else if (resultado[i].Marcador == 20) str = str + resultado[i].Valor + ";";
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_RESULTADO) str = str + resultado[i].Valor + ";";
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_RESULTADO) str = str + resultado[i].Valor + ";";
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO) str = str + resultado[i].Valor + ";";
             }
 
             return str;
@@ -181,7 +181,7 @@ namespace Ensaios_WIFI
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null) break;
-                if (resultado[i].Marcador == 8)
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_QUANTIDADE_MEDIDAS)
                 {
                     num_ensaios = resultado[i].Valor;
                     break;
@@ -207,9 +207,9 @@ namespace Ensaios_WIFI
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null) break;
-                if (resultado[i].Marcador == 11) { if (pv < num_hp) resultado_HP[pv++].v = resultado[i].Valor; }
-                else if (resultado[i].Marcador == 12) { if (pi < num_hp) resultado_HP[pi++].i = resultado[i].Valor; }
-                else if (resultado[i].Marcador == 9) { if (pr < num_hp) resultado_HP[pr++].resultado = resultado[i].Valor; }
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_RESULTADO_TENSAO) { if (pv < num_hp) resultado_HP[pv++].v = resultado[i].Valor; }
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_RESULTADO_CORRENTE) { if (pi < num_hp) resultado_HP[pi++].i = resultado[i].Valor; }
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.HP_RESULTADO) { if (pr < num_hp) resultado_HP[pr++].resultado = resultado[i].Valor; }
             }
 
             return resultado_HP;
@@ -228,7 +228,7 @@ namespace Ensaios_WIFI
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null) break;
-                if (resultado[i].Marcador == 15)
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_QUANTIDADE_MEDIDAS)
                 {
                     num_ensaios = resultado[i].Valor;
                     break;
@@ -251,9 +251,9 @@ namespace Ensaios_WIFI
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null) break;
-                if (resultado[i].Marcador == 17) { if (pi < num_gb) resultado_GB[pi++].i = resultado[i].Valor; }
-                else if (resultado[i].Marcador == 18) { if (pr < num_gb) resultado_GB[pr++].r = resultado[i].Valor; }
-                else if (resultado[i].Marcador == 16) { if (prs < num_gb) resultado_GB[prs++].resultado = resultado[i].Valor; }
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_RESULTADO_CORRENTE) { if (pi < num_gb) resultado_GB[pi++].i = resultado[i].Valor; }
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_RESULTADO_RESISTENCIA) { if (pr < num_gb) resultado_GB[pr++].r = resultado[i].Valor; }
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.GB_RESULTADO) { if (prs < num_gb) resultado_GB[prs++].resultado = resultado[i].Valor; }
             }
 
             return resultado_GB;
@@ -273,13 +273,13 @@ namespace Ensaios_WIFI
                 if (resultado[i] == null) break;
 
                 // When a marker appears more than once, the last occurrence wins.
-                if (resultado[i].Marcador == 19) resultado_TF.habilitado = resultado[i].Valor;
-                else if (resultado[i].Marcador == 20) resultado_TF.resultado = resultado[i].Valor;
-                else if (resultado[i].Marcador == 21) resultado_TF.v = resultado[i].Valor;
-                else if (resultado[i].Marcador == 22) resultado_TF.i = resultado[i].Valor;
-                else if (resultado[i].Marcador == 23) resultado_TF.pap = resultado[i].Valor;
-                else if (resultado[i].Marcador == 24) resultado_TF.pat = resultado[i].Valor;
-                else if (resultado[i].Marcador == 25) resultado_TF.fp = resultado[i].Valor;
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_HABILITADO) resultado_TF.habilitado = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO) resultado_TF.resultado = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO_V) resultado_TF.v = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO_I) resultado_TF.i = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO_PAP) resultado_TF.pap = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO_PAT) resultado_TF.pat = resultado[i].Valor;
+                else if (resultado[i].Marcador == Marcador_Resultado_HGF.TF_RESULTADO_FP) resultado_TF.fp = resultado[i].Valor;
             }
 
             // A TF value of "0", whether sent or defaulted, means no TF test. Callers get null in
@@ -300,7 +300,7 @@ namespace Ensaios_WIFI
             for (int i = 0; i < resultado.Count; i++)
             {
                 if (resultado[i] == null) return "";
-                if (resultado[i].Marcador == 5) return resultado[i].Valor;
+                if (resultado[i].Marcador == Marcador_Resultado_HGF.DESCRICAO) return resultado[i].Valor;
             }
 
             return "";

@@ -200,17 +200,16 @@ namespace Ensaios_WIFI
 
         /// <summary>
         /// Only these three exact, case-sensitive names map to a code. Any other name, including
-        /// LGI2000, gives 0, which is not a CODIGO_TESTADOR value. The literals repeat
-        /// CODIGO_TESTADOR.HGF148, HG371 and HG371TF371 and must match them.
+        /// LGI2000, gives 0, which is not a CODIGO_TESTADOR value.
         /// </summary>
         public static Byte Converte_Nome_Em_Codigo_Equipamento(String equipamento)
         {
             if (equipamento == "HGF148")
-                return 0x0038;
+                return CODIGO_TESTADOR.HGF148;
             else if (equipamento == "HG371")
-                return 0x0033;
+                return CODIGO_TESTADOR.HG371;
             else if (equipamento == "HG371TF371")
-                return 0x0074;
+                return CODIGO_TESTADOR.HG371TF371;
             else
                 return 0x0000;
         }
