@@ -61,7 +61,7 @@ namespace Ensaios_WIFI
 
         public void grava_resultado(string[] str)
         {
-            string inf_csv_split = str[0];
+            string linha_csv = str[0];
             // The path is rebuilt from the configuration on every call, so configuration changes
             // take effect on the next result.
             string arquivo = form.arquivo_Configuracao.CSV_Endereco + "\\" + form.arquivo_Configuracao.CSV_Nome + ".csv";
@@ -86,11 +86,11 @@ namespace Ensaios_WIFI
             }
             // The fields are joined with ';' as they are, with no quoting. A value that contains
             // ';' or a line break shifts the columns.
-            for (int i = 1; i < str.Length; i++) inf_csv_split = inf_csv_split + ";" + str[i];
-            inf_csv_split = inf_csv_split + Environment.NewLine;
+            for (int i = 1; i < str.Length; i++) linha_csv = linha_csv + ";" + str[i];
+            linha_csv = linha_csv + Environment.NewLine;
             try 
             { 
-                File.AppendAllText(arquivo, inf_csv_split); 
+                File.AppendAllText(arquivo, linha_csv); 
             }
             catch(Exception e) 
             { 

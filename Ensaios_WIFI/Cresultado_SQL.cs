@@ -23,15 +23,15 @@ namespace Ensaios_WIFI
         {
             // Builds a Windows-authentication string of the form "Data Source=host,port;...". The
             // port is taken from the SQL_Porta setting.
-            String initCommand;
+            String stringConexao;
 
-            initCommand = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
+            stringConexao = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
             // The port is appended after a comma only when it is set. Otherwise the server name
             // alone is used.
-            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.SQL_Porta)) initCommand = initCommand + "," + form.arquivo_Configuracao.SQL_Porta;
-            initCommand = initCommand + ";Integrated security=SSPI;initial Catalog=" + form.arquivo_Configuracao.SQL_NomeBanco;
+            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.SQL_Porta)) stringConexao = stringConexao + "," + form.arquivo_Configuracao.SQL_Porta;
+            stringConexao = stringConexao + ";Integrated security=SSPI;initial Catalog=" + form.arquivo_Configuracao.SQL_NomeBanco;
 
-            return string_de_conexao(initCommand);
+            return string_de_conexao(stringConexao);
         }
 
         // conecta usuário via nome de usuário e senha
@@ -39,15 +39,15 @@ namespace Ensaios_WIFI
         {
             // Builds a SQL-login connection string. As in the Windows path, the port comes from
             // SQL_Porta.
-            String initCommand;
+            String stringConexao;
 
-            initCommand = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
-            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.SQL_Porta)) initCommand = initCommand + "," + form.arquivo_Configuracao.SQL_Porta;
-            initCommand = initCommand + ";Integrated security=no;initial Catalog=" + form.arquivo_Configuracao.SQL_NomeBanco + ";User ID=" + form.arquivo_Configuracao.SQL_Usuario + ";Password=" + form.arquivo_Configuracao.SQL_Senha;
+            stringConexao = "Data Source=" + form.arquivo_Configuracao.SQL_Servior;
+            if (!string.IsNullOrEmpty(form.arquivo_Configuracao.SQL_Porta)) stringConexao = stringConexao + "," + form.arquivo_Configuracao.SQL_Porta;
+            stringConexao = stringConexao + ";Integrated security=no;initial Catalog=" + form.arquivo_Configuracao.SQL_NomeBanco + ";User ID=" + form.arquivo_Configuracao.SQL_Usuario + ";Password=" + form.arquivo_Configuracao.SQL_Senha;
 
             // On success, the status shows this message after the generic one from
             // string_de_conexao.
-            if (string_de_conexao(initCommand))
+            if (string_de_conexao(stringConexao))
             {
                 String str = "Conexão SQL Modo usuário SQL OK";
                 form.mensagem_status(str);

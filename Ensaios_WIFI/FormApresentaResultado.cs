@@ -33,14 +33,14 @@ namespace Ensaios_WIFI
         private void FormApresentaResultado_Shown(object sender, EventArgs e)
         {
             int y = 10;
-            int breite = 0;
+            int largura = 0;
 
             HGF_Resultado_Completo result = this.resultado.hgf_busca_resultado_completo();
 
-            // Header - Hilfspannungsbatterie
+            // Tensão suportável (HP)
             if (result.resultado_HP != null)
             {
-                int temp = 0;
+                int largura_grupo = 0;
                 for (int loop=0;loop <result.resultado_HP.Length;loop++)
                 { 
                     GrupoApresentacaoHGF148_HP grupoApresentacao = new GrupoApresentacaoHGF148_HP(result, loop);
@@ -48,30 +48,30 @@ namespace Ensaios_WIFI
                     this.panel.Controls.Add(grupoApresentacao);
                     y += grupoApresentacao.Height + 10;
                     // Only the last panel's width in this group is kept for sizing.
-                    temp = grupoApresentacao.Width;
+                    largura_grupo = grupoApresentacao.Width;
                 }
-                if (breite < (temp+60)) breite = temp+60;
+                if (largura < (largura_grupo+60)) largura = largura_grupo+60;
                 
             }
 
-            // Header - Batteries
+            // Continuidade de aterramento (GB)
 
             if (result.resultado_GB != null)
             {
-                int temp = 0;
+                int largura_grupo = 0;
                 for (int loop = 0; loop < result.resultado_GB.Length; loop++)
                 {
                     GrupoApresentacaoHGF148_GB grupoApresentacao = new GrupoApresentacaoHGF148_GB(result, loop);
                     grupoApresentacao.Location = new Point(15, y);
                     this.panel.Controls.Add(grupoApresentacao);
                     y += grupoApresentacao.Height + 10;
-                    temp = grupoApresentacao.Width;
+                    largura_grupo = grupoApresentacao.Width;
                 }
-                if (breite < (temp + 60)) breite = temp + 60;
+                if (largura < (largura_grupo + 60)) largura = largura_grupo + 60;
 
             }
 
-            // Header - Thermal Fuse
+            // Teste funcional (TF)
 
             if (result.resultado_TF != null)
             {
@@ -79,7 +79,7 @@ namespace Ensaios_WIFI
                 grupoApresentacao.Location = new Point(15, y);
                 this.panel.Controls.Add(grupoApresentacao);
                 y += grupoApresentacao.Height + 10;
-                if (breite < (grupoApresentacao.Width + 60)) breite = grupoApresentacao.Width + 60;
+                if (largura < (grupoApresentacao.Width + 60)) largura = grupoApresentacao.Width + 60;
 
             }
 
@@ -87,7 +87,7 @@ namespace Ensaios_WIFI
             // largest group width plus 60. Two panels 100 px high give y = 10 + 110 + 110 = 230,
             // so Height = 300.
             this.Height = y + 70;
-            this.Width = breite;
+            this.Width = largura;
         }
 
         protected override void Dispose(bool disposing)

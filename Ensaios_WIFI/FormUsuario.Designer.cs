@@ -28,31 +28,31 @@ namespace Ensaios_WIFI
         /// </summary>
         private void InitializeComponent()
         {
-            this.listViewEquipStatus = new System.Windows.Forms.ListView();
+            this.listViewUsuarios = new System.Windows.Forms.ListView();
             this.chCodigo = new System.Windows.Forms.ColumnHeader();
             this.chNome = new System.Windows.Forms.ColumnHeader();
             this.chInfo = new System.Windows.Forms.ColumnHeader();
             this.SuspendLayout();
             // 
-            // listViewEquipStatus
+            // listViewUsuarios
             // 
-            this.listViewEquipStatus.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.listViewUsuarios.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.listViewEquipStatus.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.listViewUsuarios.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.chCodigo,
             this.chNome,
             this.chInfo});
-            this.listViewEquipStatus.FullRowSelect = true;
-            this.listViewEquipStatus.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-            this.listViewEquipStatus.HideSelection = false;
-            this.listViewEquipStatus.Location = new System.Drawing.Point(12, 12);
-            this.listViewEquipStatus.Name = "listViewEquipStatus";
-            this.listViewEquipStatus.Scrollable = false;
-            this.listViewEquipStatus.Size = new System.Drawing.Size(484, 458);
-            this.listViewEquipStatus.TabIndex = 33;
-            this.listViewEquipStatus.UseCompatibleStateImageBehavior = false;
-            this.listViewEquipStatus.View = System.Windows.Forms.View.Details;
+            this.listViewUsuarios.FullRowSelect = true;
+            this.listViewUsuarios.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+            this.listViewUsuarios.HideSelection = false;
+            this.listViewUsuarios.Location = new System.Drawing.Point(12, 12);
+            this.listViewUsuarios.Name = "listViewUsuarios";
+            this.listViewUsuarios.Scrollable = false;
+            this.listViewUsuarios.Size = new System.Drawing.Size(484, 458);
+            this.listViewUsuarios.TabIndex = 33;
+            this.listViewUsuarios.UseCompatibleStateImageBehavior = false;
+            this.listViewUsuarios.View = System.Windows.Forms.View.Details;
             // 
             // chCodigo
             // 
@@ -74,7 +74,7 @@ namespace Ensaios_WIFI
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(508, 482);
-            this.Controls.Add(this.listViewEquipStatus);
+            this.Controls.Add(this.listViewUsuarios);
             this.Name = "FormUsuario";
             this.Text = "Usuários cadastrados";
             this.Shown += new System.EventHandler(this.FormUsuario_Shown);
@@ -83,7 +83,7 @@ namespace Ensaios_WIFI
         }
 
         #endregion
-        private System.Windows.Forms.ListView listViewEquipStatus;
+        private System.Windows.Forms.ListView listViewUsuarios;
         private System.Windows.Forms.ColumnHeader chCodigo;
         private System.Windows.Forms.ColumnHeader chNome;
         private System.Windows.Forms.ColumnHeader chInfo;

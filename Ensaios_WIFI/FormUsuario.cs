@@ -24,19 +24,19 @@ namespace Ensaios_WIFI
         private void atualiza_lista_usuarios()
         {
             // Limpar a lista de visualização
-            listViewEquipStatus.Items.Clear();
+            listViewUsuarios.Items.Clear();
 
             // Acessar a classe de leitura de arquivo
             Carquivo_usuario carquivo_Usuario = new Carquivo_usuario(form);
             // Positions are read from 0 upward, one at a time.
-            int ID = 0;
+            int posicao = 0;
 
             // The loop stops only when buscar_usuario_posicao returns null. Every position before
             // that adds one row, so the rows follow the order of the positions.
             while (true)
             {
                 // Buscar informações de usuário (como exemplo, usando "usuario" como parâmetro)
-                string[] dados_dos_usuarios = carquivo_Usuario.buscar_usuario_posicao("Usuario", ID);
+                string[] dados_dos_usuarios = carquivo_Usuario.buscar_usuario_posicao("Usuario", posicao);
 
                 // Verificar se a busca retornou resultados válidos
                 if (dados_dos_usuarios == null)
@@ -48,10 +48,10 @@ namespace Ensaios_WIFI
                 ListViewItem info = new ListViewItem(dados_dos_usuarios);
 
                 // Adicionar o item à lista de visualização
-                listViewEquipStatus.Items.Add(info);
+                listViewUsuarios.Items.Add(info);
 
                 // Incrementar o índice para a próxima busca
-                ID++;
+                posicao++;
             }
         }
     }

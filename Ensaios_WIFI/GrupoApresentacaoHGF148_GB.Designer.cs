@@ -28,7 +28,7 @@ namespace Ensaios_WIFI
         /// </summary>
         private void InitializeComponent()
         {
-            this.groupBoxHGF148_HP = new System.Windows.Forms.GroupBox();
+            this.groupBoxHGF148_GB = new System.Windows.Forms.GroupBox();
             this.richTextBoxRMAX = new System.Windows.Forms.RichTextBox();
             this.richTextBoxRMIN = new System.Windows.Forms.RichTextBox();
             this.richTextBoxIMAX = new System.Windows.Forms.RichTextBox();
@@ -42,31 +42,31 @@ namespace Ensaios_WIFI
             this.label7 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
-            this.groupBoxHGF148_HP.SuspendLayout();
+            this.groupBoxHGF148_GB.SuspendLayout();
             this.SuspendLayout();
             // 
-            // groupBoxHGF148_HP
+            // groupBoxHGF148_GB
             // 
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxRMAX);
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxRMIN);
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxIMAX);
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxIMIN);
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxRRESULTADO);
-            this.groupBoxHGF148_HP.Controls.Add(this.richTextBoxIRESULTADO);
-            this.groupBoxHGF148_HP.Controls.Add(this.labelTempo);
-            this.groupBoxHGF148_HP.Controls.Add(this.labelDescTemp);
-            this.groupBoxHGF148_HP.Controls.Add(this.label5);
-            this.groupBoxHGF148_HP.Controls.Add(this.label2);
-            this.groupBoxHGF148_HP.Controls.Add(this.label7);
-            this.groupBoxHGF148_HP.Controls.Add(this.label6);
-            this.groupBoxHGF148_HP.Controls.Add(this.label3);
-            this.groupBoxHGF148_HP.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBoxHGF148_HP.Location = new System.Drawing.Point(0, 0);
-            this.groupBoxHGF148_HP.Name = "groupBoxHGF148_HP";
-            this.groupBoxHGF148_HP.Size = new System.Drawing.Size(292, 105);
-            this.groupBoxHGF148_HP.TabIndex = 1;
-            this.groupBoxHGF148_HP.TabStop = false;
-            this.groupBoxHGF148_HP.Text = "Resultado GB";
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxRMAX);
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxRMIN);
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxIMAX);
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxIMIN);
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxRRESULTADO);
+            this.groupBoxHGF148_GB.Controls.Add(this.richTextBoxIRESULTADO);
+            this.groupBoxHGF148_GB.Controls.Add(this.labelTempo);
+            this.groupBoxHGF148_GB.Controls.Add(this.labelDescTemp);
+            this.groupBoxHGF148_GB.Controls.Add(this.label5);
+            this.groupBoxHGF148_GB.Controls.Add(this.label2);
+            this.groupBoxHGF148_GB.Controls.Add(this.label7);
+            this.groupBoxHGF148_GB.Controls.Add(this.label6);
+            this.groupBoxHGF148_GB.Controls.Add(this.label3);
+            this.groupBoxHGF148_GB.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBoxHGF148_GB.Location = new System.Drawing.Point(0, 0);
+            this.groupBoxHGF148_GB.Name = "groupBoxHGF148_GB";
+            this.groupBoxHGF148_GB.Size = new System.Drawing.Size(292, 105);
+            this.groupBoxHGF148_GB.TabIndex = 1;
+            this.groupBoxHGF148_GB.TabStop = false;
+            this.groupBoxHGF148_GB.Text = "Resultado GB";
             // 
             // richTextBoxRMAX
             // 
@@ -188,18 +188,18 @@ namespace Ensaios_WIFI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.groupBoxHGF148_HP);
+            this.Controls.Add(this.groupBoxHGF148_GB);
             this.Name = "GrupoApresentacaoHGF148_GB";
             this.Size = new System.Drawing.Size(292, 105);
-            this.groupBoxHGF148_HP.ResumeLayout(false);
-            this.groupBoxHGF148_HP.PerformLayout();
+            this.groupBoxHGF148_GB.ResumeLayout(false);
+            this.groupBoxHGF148_GB.PerformLayout();
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private System.Windows.Forms.GroupBox groupBoxHGF148_HP;
+        private System.Windows.Forms.GroupBox groupBoxHGF148_GB;
         private System.Windows.Forms.RichTextBox richTextBoxRMAX;
         private System.Windows.Forms.RichTextBox richTextBoxRMIN;
         private System.Windows.Forms.RichTextBox richTextBoxIMAX;

@@ -151,7 +151,7 @@ namespace Ensaios_WIFI
                     if (compara_valores(resultado_final.configuracao_TF.patmin, resultado_final.configuracao_TF.patmax, resultado_final.resultado_TF.pat)) richTextBoxPATRESULTADO.ForeColor = Color.Green;
                     else richTextBoxPATRESULTADO.ForeColor = Color.Red;
 
-                    if (compara_valores_FP(resultado_final.configuracao_TF.fpmin, resultado_final.configuracao_TF.fpmax, resultado_final.resultado_TF.fp)) richTextBoxFPRESULTADO.ForeColor = Color.Green;
+                    if (compara_valores(resultado_final.configuracao_TF.fpmin, resultado_final.configuracao_TF.fpmax, resultado_final.resultado_TF.fp)) richTextBoxFPRESULTADO.ForeColor = Color.Green;
                     else richTextBoxFPRESULTADO.ForeColor = Color.Red;
                 }
             }
@@ -170,20 +170,6 @@ namespace Ensaios_WIFI
             // A null or unparsable string counts as 0. If max does not parse, any positive reading
             // is out of range. Parsing uses the current culture, so the accepted decimal separator
             // depends on the machine's regional settings.
-            if (!float.TryParse(min, out fmin)) fmin = 0;
-            if (!float.TryParse(max, out fmax)) fmax = 0;
-            if (!float.TryParse(valor, out vmeio)) vmeio = 0;
-
-            if (vmeio >= fmin && vmeio <= fmax) return true;
-            else return false;
-        }
-
-        private bool compara_valores_FP(string min, string max, string valor)
-        {
-            float fmin = 0;
-            float fmax = 0;
-            float vmeio = 0;
-
             if (!float.TryParse(min, out fmin)) fmin = 0;
             if (!float.TryParse(max, out fmax)) fmax = 0;
             if (!float.TryParse(valor, out vmeio)) vmeio = 0;
