@@ -91,7 +91,7 @@ namespace ExportarResultados
                 gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                 gfx.DrawString("Data-Hora", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-                gfx.DrawString(resultado.busca_valor_por_marcador(3), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 416 - 240, 20), XStringFormats.TopLeft);
+                gfx.DrawString(resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.DATA), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 416 - 240, 20), XStringFormats.TopLeft);
                 offset += 20;
 
                 if (resultado.configuracao != null)
@@ -102,8 +102,8 @@ namespace ExportarResultados
                     gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                     gfx.DrawString("Operador", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-                    string valor_txt = resultado.configuracao.busca_valor_por_marcador_dados_gerais(1);
-                    valor_txt += " - " + resultado.configuracao.busca_valor_por_marcador_dados_gerais(2);
+                    string valor_txt = resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_OPERADOR);
+                    valor_txt += " - " + resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.NOME_OPERADOR);
                     gfx.DrawString(valor_txt, fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 416 - 240, 20), XStringFormats.TopLeft);
                     offset += 20;
                 }
@@ -114,7 +114,7 @@ namespace ExportarResultados
                 gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                 gfx.DrawString("Testador", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-                gfx.DrawString(resultado.busca_valor_por_marcador(2), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 416 - 240, 20), XStringFormats.TopLeft);
+                gfx.DrawString(resultado.busca_valor_por_marcador(Marcador_Resultado_Padrao.NUMERO_SERIE), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 416 - 240, 20), XStringFormats.TopLeft);
                 offset += 20;
 
                 if (resultado.configuracao != null)
@@ -125,11 +125,11 @@ namespace ExportarResultados
                     gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                     gfx.DrawString("Identificação", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-                    gfx.DrawString(resultado.configuracao.busca_valor_por_marcador_dados_gerais(3), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 411 - 240, 20), XStringFormats.TopLeft);
+                    gfx.DrawString(resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_DIGITADO), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 411 - 240, 20), XStringFormats.TopLeft);
                     offset += 20;
 
-                    string testeDescricao = resultado.configuracao.busca_valor_por_marcador_dados_gerais(4);
-                    if (!string.IsNullOrEmpty(testeDescricao))
+                    string arquivoEnsaio = resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.ENDERECO_ARQUIVO);
+                    if (!string.IsNullOrEmpty(arquivoEnsaio))
                     {
                         gfx.DrawLine(penTabela, 50, offset, 545, offset);
                         gfx.DrawLine(penTabela, 50, offset, 50, offset + 20);
@@ -137,13 +137,13 @@ namespace ExportarResultados
                         gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                         gfx.DrawString("Programa", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 100, 20), XStringFormats.TopLeft);
 
-                        if (gfx.MeasureString(testeDescricao, fontTexto).Width > 415)
+                        if (gfx.MeasureString(arquivoEnsaio, fontTexto).Width > 415)
                         {
-                            while (gfx.MeasureString("..." + testeDescricao, fontTexto).Width > 415)
-                                testeDescricao = testeDescricao.Substring(1);
-                            testeDescricao = "..." + testeDescricao;
+                            while (gfx.MeasureString("..." + arquivoEnsaio, fontTexto).Width > 415)
+                                arquivoEnsaio = arquivoEnsaio.Substring(1);
+                            arquivoEnsaio = "..." + arquivoEnsaio;
                         }
-                        gfx.DrawString(testeDescricao, fontTexto, XBrushes.Black, new XRect(colunaX, offset + 2, 391, 20), XStringFormats.TopLeft);
+                        gfx.DrawString(arquivoEnsaio, fontTexto, XBrushes.Black, new XRect(colunaX, offset + 2, 391, 20), XStringFormats.TopLeft);
                         offset += 20;
                     }
                 }
@@ -155,7 +155,7 @@ namespace ExportarResultados
                     gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
                     gfx.DrawString("Identificação", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-                    gfx.DrawString(resultado.busca_valor_por_marcador(5), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 411 - 240, 20), XStringFormats.TopLeft);
+                    gfx.DrawString(resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.DESCRICAO), fontTexto, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 411 - 240, 20), XStringFormats.TopLeft);
                     offset += 20;
                 }
                 gfx.DrawLine(penTabela, 50, offset, 545, offset);
@@ -168,7 +168,7 @@ namespace ExportarResultados
                 gfx.DrawLine(penTabela, 150, offset, 150, offset + 40);
                 gfx.DrawLine(penTabela, 545, offset, 545, offset + 40);
 
-                string restexto = resultado.busca_valor_por_marcador(4);
+                string restexto = resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.RESULTADO_FINAL);
                 gfx.DrawString("Resultado final", fontTexto, XBrushes.Black, new XRect(50, offset, 100, 40), XStringFormats.Center);
                 if (restexto == "APROVADO")
                 {
@@ -190,29 +190,29 @@ namespace ExportarResultados
                 gfx.DrawString("Resultado", fontTexto, XBrushes.Black, new XRect(445, offset, 100, lineHeight), XStringFormats.Center);
                 offset += lineHeight;
 
-                string hpv = resultado.busca_valor_por_marcador(7);
-                string hpg = resultado.busca_valor_por_marcador(14);
-                string hpt = resultado.busca_valor_por_marcador(19);
+                string ordemHP = resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.HP_ORDEM_RESULTADO);
+                string ordemGB = resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.GB_ORDEM_RESULTADO);
+                string ordemTF = resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.TF_HABILITADO);
 
-                if (hpv == "1")
+                if (ordemHP == "1")
                     geraPDFHP();
-                else if (hpg == "1")
+                else if (ordemGB == "1")
                     geraPDFGB();
-                else if (hpt == "1")
+                else if (ordemTF == "1")
                     geraPDFTF();
 
-                if (hpv == "2")
+                if (ordemHP == "2")
                     geraPDFHP();
-                else if (hpg == "2")
+                else if (ordemGB == "2")
                     geraPDFGB();
-                else if (hpt == "2")
+                else if (ordemTF == "2")
                     geraPDFTF();
 
-                if (hpv == "3")
+                if (ordemHP == "3")
                     geraPDFHP();
-                else if (hpg == "3")
+                else if (ordemGB == "3")
                     geraPDFGB();
-                else if (hpt == "3")
+                else if (ordemTF == "3")
                     geraPDFTF();
 
                 gfx.DrawLine(penTabela, 50, offset, 545, offset);
@@ -625,7 +625,7 @@ namespace ExportarResultados
             gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
             gfx.DrawString("Data-Hora", fontTextoBold, XBrushes.Black, new XRect(54, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-            gfx.DrawString(resultado.busca_valor_por_marcador(3), fontTexto, XBrushes.Black, new XRect(124, offset + 2, 400 - 224, 20), XStringFormats.TopLeft);
+            gfx.DrawString(resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.DATA), fontTexto, XBrushes.Black, new XRect(124, offset + 2, 400 - 224, 20), XStringFormats.TopLeft);
             offset += 20;
 
             gfx.DrawLine(penTabela, 50, offset, 545, offset);
@@ -634,7 +634,7 @@ namespace ExportarResultados
             gfx.DrawLine(penTabela, 545, offset, 545, offset + 20);
             gfx.DrawString("Identificação", fontTextoBold, XBrushes.Black, new XRect(colunaX + 4, offset + 2, 66, 20), XStringFormats.TopLeft);
 
-            gfx.DrawString(resultado.configuracao != null ? resultado.configuracao.busca_valor_por_marcador_dados_gerais(3) : resultado.busca_valor_por_marcador(5), fontTexto, XBrushes.Black, new XRect(120 + 4, offset + 2, 171, 20), XStringFormats.TopLeft);
+            gfx.DrawString(resultado.configuracao != null ? resultado.configuracao.busca_valor_por_marcador_dados_gerais(CONFIG_DADOS_GERAIS.CODIGO_DIGITADO) : resultado.busca_valor_por_marcador(Marcador_Resultado_HGF.DESCRICAO), fontTexto, XBrushes.Black, new XRect(120 + 4, offset + 2, 171, 20), XStringFormats.TopLeft);
             offset += 20;
 
             gfx.DrawLine(penTabela, 50, offset, 430, offset);

@@ -38,7 +38,7 @@ namespace ExportarResultados
             {
                 // Only one separator is skipped, so ";;" makes ';' itself the next tag with an
                 // empty value.
-                if (pacote[inicio] == (byte)59)
+                if (pacote[inicio] == 59)
                     inicio++;
                 if (inicio >= pacote.Length)
                     break;
@@ -61,8 +61,8 @@ namespace ExportarResultados
                     buffer[i] = pacote[inicio];
                     inicio++;
                 }
-                string t = extrai_valor(marcador, buffer);
-                resultado.Add(new Cmarcador_e_valor(marcador, t));
+                string valor = extrai_valor(marcador, buffer);
+                resultado.Add(new Cmarcador_e_valor(marcador, valor));
             }
             // An empty packet leaves resultado null, and every lookup must be ready for that.
             if (resultado.Count == 0 || resultado[0] == null)
