@@ -55,8 +55,7 @@ namespace Ensaios_WIFI
         }
         private string cabecalho_func()
         {
-            string str = "Usuario;Matricula;Testador;Data;Ensaio;ID;Resultado final;TF Resultado;GB1 Resultado;GB2 Resultado;GB3 Resultado;GB4 Resultado;GB5 Resultado;HP1 Resultado;HP2 Resultado;HP3 Resultado;HP4 Resultado;HP5 Resultado;TF Medida;TF Tensao-V;TF Corrente-A;TF Pot Aparente-VA;TF Pot ativa-W;TF Fator de Pot;GB1 Corrente-A;GB1 Resistencia-mOhms;GB2 Corrente-A;GB2 Resistencia-mOhms;GB3 Corrente-A;GB3 Resistencia-mOhms;GB4 Corrente-A;GB4 Resistencia-mOhms;GB5 Corrente-A;GB5 Resistencia-mOhms;HP1 Tensao-V;HP1 Corrente-mA;HP2 Tensao-V;HP2 Corrente-mA;HP3 Tensao-V;HP3 Corrente-mA;HP4 Tensao-V;HP4 Corrente-mA;HP5 Tensao-V;HP5 Corrente-mA" + Environment.NewLine;
-            return str;
+            return "Usuario;Matricula;Testador;Data;Ensaio;ID;Resultado final;TF Resultado;GB1 Resultado;GB2 Resultado;GB3 Resultado;GB4 Resultado;GB5 Resultado;HP1 Resultado;HP2 Resultado;HP3 Resultado;HP4 Resultado;HP5 Resultado;TF Medida;TF Tensao-V;TF Corrente-A;TF Pot Aparente-VA;TF Pot ativa-W;TF Fator de Pot;GB1 Corrente-A;GB1 Resistencia-mOhms;GB2 Corrente-A;GB2 Resistencia-mOhms;GB3 Corrente-A;GB3 Resistencia-mOhms;GB4 Corrente-A;GB4 Resistencia-mOhms;GB5 Corrente-A;GB5 Resistencia-mOhms;HP1 Tensao-V;HP1 Corrente-mA;HP2 Tensao-V;HP2 Corrente-mA;HP3 Tensao-V;HP3 Corrente-mA;HP4 Tensao-V;HP4 Corrente-mA;HP5 Tensao-V;HP5 Corrente-mA" + Environment.NewLine;
         }
 
         public void grava_resultado(string[] str)

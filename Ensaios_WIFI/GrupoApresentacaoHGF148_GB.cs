@@ -88,8 +88,7 @@ namespace Ensaios_WIFI
                     if (!float.TryParse(richTextBoxIMIN.Text, out val_min)) val_min = 0;
                     if (!float.TryParse(richTextBoxIMAX.Text, out val_max)) val_max = 0;
 
-                    String value_i = richTextBoxIRESULTADO.Text;
-                    if (!float.TryParse(value_i, out val_result)) val_result = 0;
+                    if (!float.TryParse(richTextBoxIRESULTADO.Text, out val_result)) val_result = 0;
 
                     if ((val_result < val_min) || (val_result > val_max)) richTextBoxIRESULTADO.ForeColor = Color.Red;
                     else richTextBoxIRESULTADO.ForeColor = Color.Green;
@@ -121,8 +120,7 @@ namespace Ensaios_WIFI
         {
             float val;
             if (!float.TryParse(valor, out val)) val = 0;
-            String ret = string.Format("{0}", val * 1000);
-            return ret;
+            return string.Format("{0}", val * 1000);
         }
     }
 }

@@ -129,8 +129,7 @@ namespace Ensaios_WIFI
             string[] split1 = valor.Split('_');
             float val = 0;
             if (float.TryParse(split1[1], out val)) val = val * 1000;
-            string resultado = string.Format("{0}_{1}", split1[0], val);
-            return resultado;
+            return string.Format("{0}_{1}", split1[0], val);
         }
     }
 }
